@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ApplyForceOnRandomPart : MonoBehaviour {
+
+	public GameObject[] body_parts;
+
+	// Use this for initialization
+	void Awake () {
+	
+		// The upper bound is exclusive, so any part can be picked. Needs at least one part. The
+		// chosen part gains physics and AddForce, then detaches from its parent.
+		int x = Random.Range (0, body_parts.Length);
+
+		body_parts [x].AddComponent<Rigidbody> ();
+		body_parts [x].AddComponent<BoxCollider> ();
+		body_parts [x].AddComponent<AddForce> ();
+		body_parts [x].transform.parent = null;
+	}
+	
+
+}
