@@ -298,7 +298,7 @@ public class Player : MonoBehaviour
                 }
                 else if (attackNum == 3)
                 {
-                    if (playerAnimation.CurrentAnimationEquals("RunningHumanAttack") == false)
+                    if (playerAnimation.CurrentAnimationEquals("RunHumanAttack") == false)
                         playerAnimation.RunningHumanAttackAnimnation();
                 }
             }
@@ -307,6 +307,14 @@ public class Player : MonoBehaviour
     // function for player attack with spell.
     public void SpellAttack(int spellID)
     {
+        // Fire (0) or thunder (1) is spawned at the player and held, following it, until ReleaseSpell throws it.
+        GameObject spell = spellID == 0 ? playerPower.getFireBallSpell() : spellID == 1 ? playerPower.getThunderSpell() : null;
+        if (spell && !isSpellCast && !playerHealth.getDeathStatus())
+        {
+            spellPower = (GameObject)Instantiate(spell, transform.position, transform.rotation);
+            spellPower.transform.SetParent(transform);
+            isSpellCast = true;
+        }
     }
 
     // for player to release spell power, after spell charging
@@ -391,6 +399,11 @@ public class Player : MonoBehaviour
         }
     }
 
+
+    public void LevelFailPopup()
+    {
+        Camera.main.GetComponent<GameOverManager>().LevelFail();
+    }
 
     private void restartGamePlay()
     {

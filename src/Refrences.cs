@@ -202,7 +202,7 @@ public class Refrences : MonoBehaviour {
 			{
 				HideObjectPopulation("AxeMan");
 			}
-			else if(Constants.currentLevelType == Constants.LevelType.RUNNING_HUMAN)
+			else if(Constants.currentLevelType == Constants.LevelType.RUNNING_HUMAN_KILLING)
 			{
 				HideObjectPopulation("RunningHuman");
 			}

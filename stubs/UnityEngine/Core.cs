@@ -1,0 +1,425 @@
+// Stand-in for the Unity engine (part of the engine stand-in): Object (identity, Instantiate, Destroy, Find*),
+// MonoBehaviour (Invoke, coroutines), yield instructions, Time, attributes and the reflection used for messages.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute { }
+
+    /// <summary>Base of every engine object. A destroyed object compares equal to null.</summary>
+    public class Object
+    {
+        static int nextId;
+        [NonSerialized] internal bool destroyed;
+        [NonSerialized] readonly int id = ++nextId;
+        [NonSerialized] string objName;
+
+        public virtual string name { get { return objName; } set { objName = value; } }
+        public int GetInstanceID() { return id; }
+        internal virtual bool Alive { get { return !destroyed; } }
+        internal static bool IsNull(Object o) { return (object)o == null || !o.Alive; }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            return an || bn ? an && bn : ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object o) { return o is Object u ? this == u : o == null && !Alive; }
+        public override int GetHashCode() { return id; }
+        public override string ToString() { return (name ?? "") + " (" + GetType().FullName + ")"; }
+
+        // ---- Instantiate ----
+        public static Object Instantiate(Object original) { return Clone.Make(original, null, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent) { return Clone.Make(original, parent, false, null, null); }
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone.Make(original, parent, instantiateInWorldSpace, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Make(original, null, true, position, rotation); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone.Make(original, parent, true, position, rotation); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+
+        // ---- Destroy ----
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            EngineHost.destroyQueue.Add(new KeyValuePair<Object, double>(obj, EngineHost.time + Math.Max(0f, t)));
+        }
+        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj, false); }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject g = target as GameObject ?? (target as Component)?.gameObject;
+            if (g != null) g.dontDestroy = true;
+        }
+
+        // ---- Find ----
+        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        public static Object FindObjectOfType(Type type)
+        {
+            foreach (Object o in EngineHost.SceneObjects(type)) return o;
+            return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
+        /// <summary>The array's element type is <paramref name="type"/>, so it can be cast to T[].</summary>
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> found = new List<Object>(EngineHost.SceneObjects(type));
+            Array arr = Array.CreateInstance(type, found.Count);
+            for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
+            return (Object[])arr;
+        }
+    }
+
+    /// <summary>Engine-made data objects (StateMachineBehaviour derives from it).</summary>
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
+    }
+
+    /// <summary>Behaviour with scripts: Invoke and coroutines, all on scaled game time.</summary>
+    public class MonoBehaviour : Behaviour
+    {
+        public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { CancelInvoke(null); }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (EngineHost.InvokeEntry e in EngineHost.invokes)
+                if (ReferenceEquals(e.owner, this) && (methodName == null || e.method == methodName)) e.dead = true;
+        }
+        public bool IsInvoking() { return IsInvoking(null); }
+        public bool IsInvoking(string methodName)
+        {
+            foreach (EngineHost.InvokeEntry e in EngineHost.invokes)
+                if (!e.dead && ReferenceEquals(e.owner, this) && (methodName == null || e.method == methodName)) return true;
+            return false;
+        }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Msg.Pick(Msg.Find(GetType(), methodName), value == null ? new object[0] : new[] { value }, out object[] args);
+            if (m == null) { EngineHost.Report("log: Coroutine '" + methodName + "' couldn't be started!"); return null; }
+            return Start(Msg.Invoke(this, m, args, false) as IEnumerator, methodName);
+        }
+        Coroutine Start(IEnumerator routine, string methodName)
+        {
+            if (routine == null || !Alive) return null;
+            if (!gameObject.activeInHierarchy)
+            {
+                EngineHost.Report("log: Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            Coroutine co = new Coroutine { owner = this, routine = routine, method = methodName ?? IteratorName(routine) };
+            EngineHost.routines.Add(co);
+            EngineHost.Step(co);
+            return co;
+        }
+        static string IteratorName(IEnumerator e)
+        {
+            string n = e.GetType().Name; // compiler names iterators "<Method>d__N"
+            int a = n.IndexOf('<'), b = n.IndexOf('>');
+            return a == 0 && b > 1 ? n.Substring(1, b - 1) : null;
+        }
+        public void StopCoroutine(IEnumerator routine) { StopWhere(c => c.routine == routine); }
+        public void StopCoroutine(Coroutine routine) { StopWhere(c => c == routine); }
+        public void StopCoroutine(string methodName) { StopWhere(c => c.method == methodName); }
+        public void StopAllCoroutines() { StopWhere(c => true); }
+        void StopWhere(Predicate<Coroutine> p)
+        {
+            foreach (Coroutine c in EngineHost.routines) if (ReferenceEquals(c.owner, this) && p(c)) c.done = true;
+        }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+
+    /// <summary>A running coroutine; yield it to wait for it to finish.</summary>
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal enum Wait { Frame, Seconds, Realtime, Fixed, EndOfFrame, Routine, Async }
+        internal MonoBehaviour owner;
+        internal IEnumerator routine;
+        internal string method;
+        internal bool done;
+        internal Wait wait;
+        internal long stamp;      // frame (or fixed step / end-of-frame pass) it yielded in
+        internal double until;
+        internal Coroutine child;
+        internal AsyncOperation op;
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForSecondsRealtime : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
+    }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+    /// <summary>A background operation (scene load, asset unload) that can be yielded.</summary>
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+    }
+
+    /// <summary>Game time (scaled by timeScale; timeScale 0 stops it) and real time (the host's frame lengths).</summary>
+    public static class Time
+    {
+        static float scale = 1f;
+        public static float time { get { return (float)EngineHost.time; } }
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float unscaledTime { get { return (float)EngineHost.realTime; } }
+        public static float realtimeSinceStartup { get { return (float)EngineHost.realTime; } }
+        public static float fixedTime { get { return (float)EngineHost.fixedTime; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float timeSinceLevelLoad { get { return (float)(EngineHost.time - EngineHost.levelLoadTime); } }
+        public static int frameCount { get { return (int)EngineHost.frame; } }
+        public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
+    }
+
+    /// <summary>Finds message methods (private too) by name, picks an overload for the arguments and calls it.</summary>
+    internal static class Msg
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        static readonly Dictionary<(Type, string), MethodInfo[]> cache = new Dictionary<(Type, string), MethodInfo[]>();
+        static readonly Dictionary<(Type, string), MethodInfo> noArg = new Dictionary<(Type, string), MethodInfo>();
+        static readonly object[] none = new object[0];
+
+        internal static bool IsEngineBase(Type t)
+        {
+            return t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component) || t == typeof(Object) || t == typeof(object);
+        }
+
+        internal static MethodInfo[] Find(Type type, string name)
+        {
+            if (cache.TryGetValue((type, name), out MethodInfo[] found)) return found;
+            List<MethodInfo> list = new List<MethodInfo>();
+            for (Type t = type; t != null && !IsEngineBase(t); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Flags))
+                    if (m.Name == name && !m.IsGenericMethodDefinition &&
+                        !list.Exists(o => o.GetBaseDefinition() == m.GetBaseDefinition())) list.Add(m);
+            return cache[(type, name)] = list.ToArray();
+        }
+
+        internal static MethodInfo FindNoArg(Type type, string name)
+        {
+            if (noArg.TryGetValue((type, name), out MethodInfo m)) return m;
+            m = Array.Find(Find(type, name), x => x.GetParameters().Length == 0);
+            return noArg[(type, name)] = m;
+        }
+
+        /// <summary>The overload taking these arguments; else a parameterless one; else a one-parameter one given its default.</summary>
+        internal static MethodInfo Pick(MethodInfo[] ms, object[] args, out object[] callArgs)
+        {
+            foreach (MethodInfo m in ms)
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length != args.Length) continue;
+                object[] conv = new object[ps.Length];
+                bool ok = true;
+                for (int i = 0; i < ps.Length && ok; i++) ok = Fit(args[i], ps[i].ParameterType, out conv[i]);
+                if (ok) { callArgs = conv; return m; }
+            }
+            foreach (MethodInfo m in ms)
+                if (m.GetParameters().Length == 0) { callArgs = none; return m; }
+            foreach (MethodInfo m in ms)
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                if (ps.Length == 1 && args.Length == 0) { callArgs = new[] { Default(ps[0].ParameterType) }; return m; }
+            }
+            callArgs = null;
+            return null;
+        }
+
+        internal static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
+
+        /// <summary>Whether value can be passed as type t (numbers and enums are converted).</summary>
+        internal static bool Fit(object value, Type t, out object result)
+        {
+            result = value;
+            if (value == null) return !t.IsValueType || Nullable.GetUnderlyingType(t) != null;
+            if (t.IsInstanceOfType(value)) return true;
+            try
+            {
+                if (t.IsEnum && (value is IConvertible)) { result = Enum.ToObject(t, Convert.ToInt64(value, CultureInfo.InvariantCulture)); return true; }
+                if ((t.IsPrimitive || t == typeof(string) || t == typeof(decimal)) && value is IConvertible)
+                { result = Convert.ChangeType(value, t, CultureInfo.InvariantCulture); return true; }
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { }
+            return false;
+        }
+
+        /// <summary>Calls m; an exception is reported as the engine would log it. IEnumerator results start as coroutines.</summary>
+        internal static object Invoke(Object target, MethodInfo m, object[] args, bool startCoroutine = true)
+        {
+            object r;
+            try { r = m.Invoke(target, args); }
+            catch (TargetInvocationException e) { Fail(e.InnerException ?? e); return null; }
+            if (startCoroutine && r is IEnumerator en && target is MonoBehaviour mb) mb.StartCoroutine(en);
+            return r;
+        }
+
+        /// <summary>Calls the parameterless message method if the component has one.</summary>
+        internal static bool Send(Component c, string name)
+        {
+            MethodInfo m = FindNoArg(c.GetType(), name);
+            if (m == null) return false;
+            Invoke(c, m, none);
+            return true;
+        }
+
+        /// <summary>Calls the named method with these arguments if the component has a fitting one.</summary>
+        internal static bool Send(Component c, string name, object[] args)
+        {
+            MethodInfo m = Pick(Find(c.GetType(), name), args, out object[] callArgs);
+            if (m == null) return false;
+            Invoke(c, m, callArgs);
+            return true;
+        }
+
+        internal static void Fail(Exception e)
+        {
+            if (EngineHost.ThrowScriptErrors) ExceptionDispatchInfo.Capture(e).Throw();
+            MethodBase at = new StackTrace(e, false).GetFrame(0)?.GetMethod();
+            string where = at == null ? "" : " (at " + at.DeclaringType?.Name + "." + at.Name + ")";
+            EngineHost.Report("exception: " + e.GetType().Name + ": " + e.Message + where);
+        }
+    }
+
+    /// <summary>Object.Instantiate: copies a hierarchy and its components, remapping references inside it.</summary>
+    internal static class Clone
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+
+        internal static Object Make(Object original, Transform parent, bool worldSpace, Vector3? pos, Quaternion? rot)
+        {
+            if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
+            if (srcGo == null)
+            {
+                Object copy = (Object)New(original.GetType());
+                Dictionary<object, object> m = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+                CopyFields(original, copy, m);
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            List<Component> pairs = new List<Component>();
+            EngineHost.deferDepth++;
+            GameObject root;
+            try
+            {
+                root = Tree(srcGo, null, map, pairs);
+                for (int i = 0; i < pairs.Count; i += 2)
+                {
+                    CopyFields(pairs[i], pairs[i + 1], map);
+                    if (pairs[i] is Behaviour sb) ((Behaviour)pairs[i + 1]).on = sb.on;
+                }
+                root.name = srcGo.name + "(Clone)";
+                Transform rt = root.transform, st = srcGo.transform;
+                if (st.parentRef != null && (parent == null || worldSpace)) { rt.position = st.position; rt.rotation = st.rotation; }
+                if (parent != null) rt.SetParent(parent, worldSpace);
+                if (pos != null) { rt.position = pos.Value; rt.rotation = rot.Value; }
+            }
+            finally { EngineHost.deferDepth--; }
+            if (EngineHost.deferDepth == 0) EngineHost.FlushPending();
+            return map[original] as Object;
+        }
+
+        static GameObject Tree(GameObject src, Transform parent, Dictionary<object, object> map, List<Component> pairs)
+        {
+            GameObject g = new GameObject(src.name);
+            g.tag = src.tag;
+            g.layer = src.layer;
+            g.self = src.self;
+            map[src] = g;
+            map[src.transform] = g.transform;
+            Transform t = g.transform, s = src.transform;
+            t.lp = s.lp; t.lr = s.lr; t.ls = s.ls;
+            if (parent != null) { t.parentRef = parent; parent.children.Add(t); }
+            foreach (Component c in src.components)
+            {
+                if (c is Transform) continue;
+                Component n = g.Attach((Component)New(c.GetType()));
+                map[c] = n;
+                pairs.Add(c);
+                pairs.Add(n);
+            }
+            foreach (Transform ch in s.children) Tree(ch.gameObject, t, map, pairs);
+            return g;
+        }
+
+        static object New(Type t)
+        {
+            return t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+        }
+
+        /// <summary>Copies every instance field below the engine base classes ([NonSerialized] ones excepted).</summary>
+        internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth = 0)
+        {
+            for (Type t = src.GetType(); t != null && !Msg.IsEngineBase(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Flags))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsLiteral && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+                        f.SetValue(dst, Value(f.GetValue(src), map, depth));
+        }
+
+        static object Value(object v, Dictionary<object, object> map, int depth)
+        {
+            if (v == null || v is string || v is Type || v.GetType().IsValueType || v is Delegate) return v;
+            if (v is Object o) return map.TryGetValue(o, out object c) ? c : o;
+            if (depth > 8) return v;
+            Type t = v.GetType();
+            if (v is Array a)
+            {
+                Array n = Array.CreateInstance(t.GetElementType(), a.Length);
+                for (int i = 0; i < a.Length; i++) n.SetValue(Value(a.GetValue(i), map, depth + 1), i);
+                return n;
+            }
+            if (v is IList list && t.GetConstructor(Type.EmptyTypes) != null)
+            {
+                IList n = (IList)Activator.CreateInstance(t);
+                foreach (object x in list) n.Add(Value(x, map, depth + 1));
+                return n;
+            }
+            if (v is IDictionary dict && t.GetConstructor(Type.EmptyTypes) != null)
+            {
+                IDictionary n = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in dict) n[e.Key] = Value(e.Value, map, depth + 1);
+                return n;
+            }
+            if (t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace?.StartsWith("System") != true)
+            {
+                object n = New(t);
+                CopyFields(v, n, map, depth + 1);
+                return n;
+            }
+            return v;
+        }
+    }
+}
