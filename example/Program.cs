@@ -195,10 +195,18 @@ public static class Host
     /// <summary>SendMessage(method[, arg]) to obj, once some component of it has that method.</summary>
     static void Click(GameObject obj, string method, object arg)
     {
-        bool found = obj.GetComponents<Component>().Any(c => c != null && c.GetType().GetMethods(Members).Any(m => m.Name == method));
+        bool found = obj.GetComponents<Component>().Any(c => c != null && HasMethod(c.GetType(), method));
         if (!found) throw new HostError("no method " + method + " on " + obj.name);
         if (arg == null) obj.SendMessage(method);
         else obj.SendMessage(method, arg);
+    }
+
+    /// <summary>A method of that name on the type or a base type (private ones too, as SendMessage finds them).</summary>
+    static bool HasMethod(Type type, string method)
+    {
+        for (; type != null; type = type.BaseType)
+            if (type.GetMethods(Members | BindingFlags.DeclaredOnly).Any(m => m.Name == method)) return true;
+        return false;
     }
 
     // ---- show ----

@@ -54,6 +54,11 @@ public class MenuManager : SingeltonBase<MenuManager>
 
 	void LoadLevelScene()
 	{
+		// A retry waits in LOADING; the level it loads is played.
+		if (SingeltonBase<GameManager>.Instance.GetCurrentGameState() == GameManager.GameState.LOADING)
+		{
+			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.GAMEPLAY);
+		}
 		Application.LoadLevel(LEVEL_SCENE);
 	}
 

@@ -43,9 +43,13 @@ namespace UnityEngine
         public CollisionFlags Move(Vector3 motion)
         {
             if (!enabled || !gameObject.activeInHierarchy) return CollisionFlags.None;
-            lastMove = motion;
-            transform.position += motion;
-            return CollisionFlags.None;
+            // No terrain here: a flat floor at y = 0 stops a controller that moves down onto it.
+            Vector3 to = transform.position + motion;
+            isGrounded = motion.y <= 0f && to.y <= 0f;
+            if (isGrounded) to.y = Mathf.Min(transform.position.y, 0f);
+            lastMove = to - transform.position;
+            transform.position = to;
+            return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
         public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }
     }
