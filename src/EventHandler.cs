@@ -124,18 +124,17 @@ public class EventHandler : MonoBehaviour
 	{
 		// Looked up, not SoundManager.Instance, so a scene without one gets none made here.
 		SoundManager soundManager = FindObjectOfType<SoundManager>();
-		if (soundManager == null || soundManager.healthSoundSource == null)
+		if (soundManager == null)
 		{
 			return;
 		}
-		AudioSource loop = soundManager.healthSoundSource;
-		if (play && !loop.isPlaying)
+		if (play)
 		{
-			loop.Play();
+			soundManager.playHealthSound();
 		}
-		else if (!play && loop.isPlaying)
+		else
 		{
-			loop.Stop();
+			soundManager.stopHealthSound();
 		}
 	}
 }

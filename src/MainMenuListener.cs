@@ -92,12 +92,14 @@ public class MainMenuListener : MonoBehaviour
         // The flag is set before the page opens, so it records the tap rather than a completed
         // follow.
         UserPrefs.isFbFan = true;
+        UserPrefs.Save();
         Application.OpenURL("http://www.facebook.com/examplestudio");
     }
 
     public void ShowTwitter()
     {
         UserPrefs.isTwitterAnnouncer = true;
+        UserPrefs.Save();
         Application.OpenURL("http://www.twitter.com/ExampleStudio");
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An NPC's health points and death flag (EnemyHealthController, NPCEnemy).
+/// An NPC's health points and death flag (EnemyHealthController, NPCEnemy; PlayerHealth too).
 /// </summary>
 public class NPCHealth
 {

@@ -48,7 +48,8 @@ public abstract class HostTest : IDisposable
     protected static void StartCareerLevel(int level)
     {
         UserPrefs.currentLevel = level;
-        Run("click btn_PlayMM BtnOnClick", "frames 1", "click btn_Play onBtnClick btn_Play", "frames 1",
+        UserPrefs.Save(); // the skin menu's Start loads the saved prefs
+        Run("frames 1", "click btn_PlayMM BtnOnClick", "frames 1", "click btn_Play onBtnClick btn_Play", "frames 1",
             "click btn_CareerMode onCareerModeBtnClick", "frames 2", "frames 400", "click LevelTargetHud(Clone) onBtnClick", "frames 2");
     }
 

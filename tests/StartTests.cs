@@ -9,7 +9,7 @@ public class StartTests : HostTest
     [Fact]
     public void CareerInputReachesLevelCompleteAndTheNextRunSeesLevelOneUnlocked()
     {
-        string[] input = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "../../../../example/career.txt"));
+        string[] input = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "career.txt"));
         Run(input);
         Assert.True(Saw("scene: Jungle"));
         Assert.Equal(GameManager.GameState.LEVELCOMPLETE, State);
