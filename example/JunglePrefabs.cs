@@ -51,6 +51,7 @@ public static class JunglePrefabs
 		Build.Obj("Water Fountain Mod", p, null, typeof(ParticleSystem));
 		Build.At("AxemanFisherManAndHunterPosition", new Vector3(0, 0, 3), p);
 		GameObject runningMan = Build.Obj("RunningManPositionAfterAttack", p);
+		runningMan.transform.localScale = Vector3.one * 0.01f; // a model bone: the carried body's (0,-58,0) is 0.58 below
 		GameObject jaw = Build.At("Jaw", new Vector3(0, 0.5f, 2), p);
 		Build.Obj("HumanFollowPoint", jaw);
 		GameObject arrow = Build.At("HintArrow", new Vector3(0, 3, 0), p, "AlignedArrow");

@@ -199,6 +199,8 @@ public static class JungleScene
 	{
 		Build.At("ChallengeArea0", new Vector3(-30, 0, 20), null, "Challenge", typeof(BoxCollider));
 		Build.At("ChallengeArea1", new Vector3(30, 0, 20), null, "Challenge", typeof(BoxCollider));
+		Build.Obj("ChallengeManager", null, null, typeof(ChallengeManager));
+		MenuScene.HeldPanels();
 		GameObject Target(string name, Vector3 at, string tag, System.Type controller)
 		{
 			GameObject t = Build.At(name, at, null, tag, controller);

@@ -29,7 +29,7 @@ public static class MenuScene
         EngineHost.RegisterPrefab("uGUIMenus/VideoAdConfirmation", () => Popup("VideoAdConfirmation", typeof(VideoAdConfirmationController), null, "btn_Yes", "btn_No"));
         EngineHost.RegisterPrefab("uGUIMenus/DecorateHomePopup", DecorateHomePopup);
         EngineHost.RegisterPrefab("uGUIMenus/ChallengeStartCounter", ChallengeStartCounter);
-        // No script in src opens these three; they are here for the tests (and any later opener).
+        // No script in src opens these three: the Jungle holds a copy of each, shown by PanelOpener.
         EngineHost.RegisterPrefab("uGUIMenus/QuestPickPanel", QuestPickPanel);
         EngineHost.RegisterPrefab("uGUIMenus/QuestComplete", QuestComplete);
         EngineHost.RegisterPrefab("uGUIMenus/SpellMenu", SpellMenu);
@@ -37,6 +37,8 @@ public static class MenuScene
 
     static void Scene()
     {
+        // The game manager first: its Awake reads the saved prefs before any Start (SoundManager's mutes by them).
+        if (UnityEngine.Object.FindObjectOfType<GameManager>() == null) Obj("GameManager", null, null, typeof(GameManager));
         // The sound manager (menu music first), unless one came along from an earlier scene.
         if (UnityEngine.Object.FindObjectOfType<SoundManager>() == null) JungleScene.SoundManagerObject(true);
         Obj("TapStreamManager", null, null, typeof(TapStreamManager));
@@ -49,8 +51,26 @@ public static class MenuScene
         SkinModel(Obj("MenuPlayer", At("MenuPlayers", new Vector3(6, 0, 0))));
         // The main menu's model, re-skinned when the selection menu is left.
         SkinModel(At("MainMenuPlayer", Vector3.zero));
+        TempImages();
         // Started last: its Start opens the main menu and plays the menu music.
         Obj("SwitchScene", null, null, typeof(SwitchScene));
+    }
+
+    /// <summary>
+    /// tempScript's four images: img1 cut 250x200 from its texture, img4 whole, img2 resized to its
+    /// sprite's texture and img3 to 250x200 (both then cut from img1's texture).
+    /// </summary>
+    static void TempImages()
+    {
+        GameObject holder = Obj("TempImages");
+        Texture2D one = new Texture2D("img1", 300, 250), two = new Texture2D("img2", 10, 10), three = new Texture2D("img3", 10, 10), four = new Texture2D("img4", 128, 64);
+        for (int i = 1; i <= 4; i++)
+        {
+            Image image = Img("img" + i, holder);
+            tempScript temp = image.gameObject.AddComponent<tempScript>();
+            temp.img1 = one; temp.img2 = two; temp.img3 = three; temp.img4 = four;
+        }
+        holder.transform.Find("img2").GetComponent<Image>().sprite = new Sprite("placeholder") { texture = new Texture2D("placeholder", 200, 150) };
     }
 
     /// <summary>The model under parent: a two-slot renderer with the four skins' head and body materials.</summary>
@@ -199,6 +219,18 @@ public static class MenuScene
         return root;
     }
 
+    /// <summary>
+    /// Inactive copies of the three panels no script opens, for the Jungle, and the "Panels" object
+    /// (PanelOpener) that shows them: `click Panels Show QuestPickPanel|QuestComplete`,
+    /// `click Panels ShowSpellMenu 0|1` (the spell whose charges ran out).
+    /// </summary>
+    public static void HeldPanels()
+    {
+        PanelOpener opener = Obj("Panels").AddComponent<PanelOpener>();
+        opener.panels = new[] { QuestPickPanel(), QuestComplete(), SpellMenu() };
+        foreach (GameObject panel in opener.panels) panel.SetActive(false);
+    }
+
     static GameObject SpellMenu()
     {
         GameObject root = Obj("SpellMenu", null, "SpellMenu", typeof(Canvas));
@@ -208,5 +240,22 @@ public static class MenuScene
         Button("btn_Buy", root);
         Button("btn_Cancel", root);
         return root;
+    }
+}
+
+/// <summary>The host's stand-in for the missing openers: shows a held panel (once; each closes itself).</summary>
+public class PanelOpener : MonoBehaviour
+{
+    public GameObject[] panels;
+
+    void Show(GameObject panel)
+    {
+        if (panel != null && Array.IndexOf(panels, panel) >= 0) panel.SetActive(true);
+    }
+
+    void ShowSpellMenu(int spellID)
+    {
+        Variables.depletedSpellID = spellID;
+        Show(panels[2]);
     }
 }

@@ -12,5 +12,8 @@ public class AddForce : MonoBehaviour
 	{
 		Vector3 direction = new Vector3(Random.Range(-1f, 1f), 1f, Random.Range(-1f, 1f));
 		GetComponent<Rigidbody>().AddForce(direction * force);
+		// The limb is off its body now: its DeAttachParent starts the countdown that removes it.
+		DeAttachParent limb = GetComponent<DeAttachParent>();
+		if (limb != null) limb.ParentNull = true;
 	}
 }

@@ -23,7 +23,7 @@ public abstract class HostTest : IDisposable
 
     protected HostTest(bool start)
     {
-        foreach (var (field, value) in statics) field.SetValue(null, value is Array a ? a.Clone() : value);
+        foreach (var (field, value) in statics) field.SetValue(null, value is Array a ? a.Clone() : value is System.Collections.Hashtable h ? h.Clone() : value);
         EngineHost.Output = null;
         EngineHost.PlayerPrefsPath = prefs;
         GameServices.AdNetwork.Result = GameServices.AdResult.Finished;
