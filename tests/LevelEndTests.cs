@@ -91,8 +91,10 @@ public class LevelEndTests : HostTest
         Assert.Equal(GS.PAUSEMENU, State);
         Assert.True(Time.timeScale == 0 && Variables.isPaused && HudAlpha == 0);
         Assert.NotNull(Obj("#LevelExit"));
+        Assert.True(Obj("PopupBackground(Clone)").activeSelf);
         Run("click btn_Resume BtnOnClick", "frames 1");
         Assert.True(State == GS.GAMEPLAY && Time.timeScale == 1 && HudAlpha == 1 && Obj("#LevelExit") == null);
+        Assert.False(Obj("PopupBackground(Clone)").activeSelf);
         Run("click Manager pauseGame", "frames 1", "click btn_Cancel BtnOnClick", "frames 1");
         Assert.True(State == GS.GAMEPLAY && !Variables.isPaused && HudAlpha == 1);
         Variables.currentMissionCount = 0;
