@@ -24,11 +24,5 @@ namespace RAIN.Core
 		public readonly Dictionary<string, object> Items = new Dictionary<string, object>();
 
 		public void SetItem<T>(string name, T value) { Items[name] = value; }
-
-		public T GetItem<T>(string name)
-		{
-			object value;
-			return Items.TryGetValue(name, out value) && value is T ? (T)value : default(T);
-		}
 	}
 }

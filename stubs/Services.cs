@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace GameServices
 {
-	public enum AdResult { Finished, Skipped, Failed }
+	public enum AdResult { Finished, Skipped }
 
 	public static class AdNetwork
 	{

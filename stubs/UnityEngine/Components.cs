@@ -5,33 +5,23 @@ using System;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1f;
         public bool isKinematic;
         public bool useGravity = true;
 
         /// No simulation runs, so a force changes velocity at once, as one physics step (Time.fixedDeltaTime) of it would:
-        /// Force: f*dt/mass, Acceleration: f*dt, Impulse: f/mass, VelocityChange: f. Kinematic bodies ignore forces.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        /// f*dt/mass. Kinematic bodies ignore forces.
+        public void AddForce(Vector3 force)
         {
             if (isKinematic) return;
             float dt = Time.fixedDeltaTime;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (dt / mass); break;
-                case ForceMode.Acceleration: velocity += force * dt; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
+            velocity += force * (dt / mass);
         }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) => AddForce(new Vector3(x, y, z), mode);
     }
 
     public class BoxCollider : Collider
@@ -40,23 +30,16 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
     }
 
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-    }
+    public class MeshCollider : Collider { }
 
     public class Texture : Object
     {
         public int width, height;
-        public Texture() { }
         public Texture(string name) { this.name = name; }
     }
 
     public class Texture2D : Texture
     {
-        public Texture2D() { }
-        public Texture2D(string name) : base(name) { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(string name, int width, int height) : base(name) { this.width = width; this.height = height; }
         public bool Resize(int w, int h) { width = w; height = h; return true; }
         public void Apply() { } // nothing to upload
@@ -66,7 +49,6 @@ namespace UnityEngine
     {
         public Texture2D texture;
         public Rect rect;
-        public Vector2 pivot;
         public Sprite() { }
         public Sprite(string name) { this.name = name; }
 
@@ -75,7 +57,7 @@ namespace UnityEngine
         {
             if (texture == null || rect.x < 0 || rect.y < 0 || rect.xMax > texture.width || rect.yMax > texture.height)
                 return null;
-            return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height) };
+            return new Sprite { texture = texture, rect = rect };
         }
     }
 
@@ -84,7 +66,6 @@ namespace UnityEngine
         public Color color = Color.white;
         public Texture mainTexture;
         internal Renderer instanceOf; // the renderer this material was instanced for by Renderer.material(s)
-        public Material() { }
         public Material(string name) { this.name = name; }
         public Material(Material source) { name = source.name; color = source.color; mainTexture = source.mainTexture; }
     }
@@ -124,39 +105,22 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class SkinnedMeshRenderer : Renderer
-    {
-        public Mesh sharedMesh;
-    }
+    public class SkinnedMeshRenderer : Renderer { }
 
     public class Mesh : Object
     {
-        Vector3[] verts = new Vector3[0], norms = new Vector3[0];
+        Vector3[] verts = new Vector3[0];
         int[] tris = new int[0];
         internal MeshFilter instanceOf;
-        public Mesh() { }
         public Mesh(string name) { this.name = name; }
 
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
-        public Vector3[] normals { get => (Vector3[])norms.Clone(); set => norms = (Vector3[])value.Clone(); }
         public int[] triangles { get => (int[])tris.Clone(); set => tris = (int[])value.Clone(); }
-        public int vertexCount => verts.Length;
 
-        /// Area-weighted vertex normals from the triangles.
-        public void RecalculateNormals()
-        {
-            var n = new Vector3[verts.Length];
-            for (int i = 0; i + 2 < tris.Length; i += 3)
-            {
-                int a = tris[i], b = tris[i + 1], c = tris[i + 2];
-                Vector3 f = Vector3.Cross(verts[b] - verts[a], verts[c] - verts[a]);
-                n[a] += f; n[b] += f; n[c] += f;
-            }
-            for (int i = 0; i < n.Length; i++) n[i] = n[i].normalized;
-            norms = n;
-        }
+        /// Normals are not kept (nothing reads them), so there is nothing to recalculate.
+        public void RecalculateNormals() { }
 
-        internal Mesh Copy() => new Mesh(name + " Instance") { verts = verts, norms = norms, tris = tris };
+        internal Mesh Copy() => new Mesh(name + " Instance") { verts = verts, tris = tris };
     }
 
     public class MeshFilter : Component
@@ -177,28 +141,21 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public bool isStopped => !isPlaying;
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 
-    public class GUITexture : Behaviour
-    {
-        public Texture texture;
-        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-    }
+    public class GUITexture : Behaviour { }
 
     /// Scene-view drawing aids; there is no renderer, so they only keep the colour.
     public static class Gizmos
     {
         public static Color color = Color.white;
-        public static void DrawLine(Vector3 from, Vector3 to) { }
         public static void DrawSphere(Vector3 center, float radius) { }
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }

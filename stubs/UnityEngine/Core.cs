@@ -7,12 +7,9 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute { }
 
@@ -25,7 +22,6 @@ namespace UnityEngine
         [NonSerialized] string objName;
 
         public virtual string name { get { return objName; } set { objName = value; } }
-        public int GetInstanceID() { return id; }
         internal virtual bool Alive { get { return !destroyed; } }
         internal static bool IsNull(Object o) { return (object)o == null || !o.Alive; }
 
@@ -41,15 +37,9 @@ namespace UnityEngine
         public override string ToString() { return (name ?? "") + " (" + GetType().FullName + ")"; }
 
         // ---- Instantiate ----
-        public static Object Instantiate(Object original) { return Clone.Make(original, null, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone.Make(original, parent, false, null, null); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone.Make(original, parent, instantiateInWorldSpace, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Make(original, null, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone.Make(original, parent, true, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
+        public static Object Instantiate(Object original) { return Clone.Make(original, null, null); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone.Make(original, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
         // ---- Destroy ----
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
@@ -58,7 +48,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             EngineHost.destroyQueue.Add(new KeyValuePair<Object, double>(obj, EngineHost.time + Math.Max(0f, t)));
         }
-        public static void DestroyImmediate(Object obj) { EngineHost.DestroyNow(obj, false); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject g = target as GameObject ?? (target as Component)?.gameObject;
@@ -83,40 +72,19 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Engine-made data objects (StateMachineBehaviour derives from it).</summary>
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() { return new T(); }
-    }
-
     /// <summary>Behaviour with scripts: Invoke and coroutines, all on scaled game time.</summary>
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { CancelInvoke(null); }
-        public void CancelInvoke(string methodName)
+        public void CancelInvoke()
         {
             foreach (EngineHost.InvokeEntry e in EngineHost.invokes)
-                if (ReferenceEquals(e.owner, this) && (methodName == null || e.method == methodName)) e.dead = true;
-        }
-        public bool IsInvoking() { return IsInvoking(null); }
-        public bool IsInvoking(string methodName)
-        {
-            foreach (EngineHost.InvokeEntry e in EngineHost.invokes)
-                if (!e.dead && ReferenceEquals(e.owner, this) && (methodName == null || e.method == methodName)) return true;
-            return false;
+                if (ReferenceEquals(e.owner, this)) e.dead = true;
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Msg.Pick(Msg.Find(GetType(), methodName), value == null ? new object[0] : new[] { value }, out object[] args);
-            if (m == null) { EngineHost.Report("log: Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            return Start(Msg.Invoke(this, m, args, false) as IEnumerator, methodName);
-        }
-        Coroutine Start(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine); }
+        Coroutine Start(IEnumerator routine)
         {
             if (routine == null || !Alive) return null;
             if (!gameObject.activeInHierarchy)
@@ -124,27 +92,16 @@ namespace UnityEngine
                 EngineHost.Report("log: Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = this, routine = routine, method = methodName ?? IteratorName(routine) };
+            Coroutine co = new Coroutine { owner = this, routine = routine };
             EngineHost.routines.Add(co);
             EngineHost.Step(co);
             return co;
         }
-        static string IteratorName(IEnumerator e)
-        {
-            string n = e.GetType().Name; // compiler names iterators "<Method>d__N"
-            int a = n.IndexOf('<'), b = n.IndexOf('>');
-            return a == 0 && b > 1 ? n.Substring(1, b - 1) : null;
-        }
-        public void StopCoroutine(IEnumerator routine) { StopWhere(c => c.routine == routine); }
-        public void StopCoroutine(Coroutine routine) { StopWhere(c => c == routine); }
-        public void StopCoroutine(string methodName) { StopWhere(c => c.method == methodName); }
         public void StopAllCoroutines() { StopWhere(c => true); }
         void StopWhere(Predicate<Coroutine> p)
         {
             foreach (Coroutine c in EngineHost.routines) if (ReferenceEquals(c.owner, this) && p(c)) c.done = true;
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -152,16 +109,14 @@ namespace UnityEngine
     /// <summary>A running coroutine; yield it to wait for it to finish.</summary>
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Wait { Frame, Seconds, Realtime, Fixed, EndOfFrame, Routine, Async }
+        internal enum Wait { Frame, Seconds, Fixed, Routine }
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string method;
         internal bool done;
         internal Wait wait;
-        internal long stamp;      // frame (or fixed step / end-of-frame pass) it yielded in
+        internal long stamp;      // frame (or fixed step) it yielded in
         internal double until;
         internal Coroutine child;
-        internal AsyncOperation op;
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -169,22 +124,10 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    /// <summary>A background operation (scene load, asset unload) that can be yielded.</summary>
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-    }
+    /// <summary>What Resources.UnloadUnusedAssets returns (the unload has nothing to do here).</summary>
+    public class AsyncOperation : YieldInstruction { }
 
     /// <summary>Game time (scaled by timeScale; timeScale 0 stops it) and real time (the host's frame lengths).</summary>
     public static class Time
@@ -192,13 +135,8 @@ namespace UnityEngine
         static float scale = 1f;
         public static float time { get { return (float)EngineHost.time; } }
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
-        public static float unscaledTime { get { return (float)EngineHost.realTime; } }
         public static float realtimeSinceStartup { get { return (float)EngineHost.realTime; } }
-        public static float fixedTime { get { return (float)EngineHost.fixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeSinceLevelLoad { get { return (float)(EngineHost.time - EngineHost.levelLoadTime); } }
-        public static int frameCount { get { return (int)EngineHost.frame; } }
         public static float timeScale { get { return scale; } set { scale = value < 0f ? 0f : value; } }
     }
 
@@ -275,12 +213,12 @@ namespace UnityEngine
         }
 
         /// <summary>Calls m; an exception is reported as the engine would log it. IEnumerator results start as coroutines.</summary>
-        internal static object Invoke(Object target, MethodInfo m, object[] args, bool startCoroutine = true)
+        internal static object Invoke(Object target, MethodInfo m, object[] args)
         {
             object r;
             try { r = m.Invoke(target, args); }
             catch (TargetInvocationException e) { Fail(e.InnerException ?? e); return null; }
-            if (startCoroutine && r is IEnumerator en && target is MonoBehaviour mb) mb.StartCoroutine(en);
+            if (r is IEnumerator en && target is MonoBehaviour mb) mb.StartCoroutine(en);
             return r;
         }
 
@@ -304,7 +242,6 @@ namespace UnityEngine
 
         internal static void Fail(Exception e)
         {
-            if (EngineHost.ThrowScriptErrors) ExceptionDispatchInfo.Capture(e).Throw();
             MethodBase at = new StackTrace(e, false).GetFrame(0)?.GetMethod();
             string where = at == null ? "" : " (at " + at.DeclaringType?.Name + "." + at.Name + ")";
             EngineHost.Report("exception: " + e.GetType().Name + ": " + e.Message + where);
@@ -316,7 +253,7 @@ namespace UnityEngine
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Make(Object original, Transform parent, bool worldSpace, Vector3? pos, Quaternion? rot)
+        internal static Object Make(Object original, Vector3? pos, Quaternion? rot)
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -342,8 +279,7 @@ namespace UnityEngine
                 }
                 root.name = srcGo.name + "(Clone)";
                 Transform rt = root.transform, st = srcGo.transform;
-                if (st.parentRef != null && (parent == null || worldSpace)) { rt.position = st.position; rt.rotation = st.rotation; }
-                if (parent != null) rt.SetParent(parent, worldSpace);
+                if (st.parentRef != null) { rt.position = st.position; rt.rotation = st.rotation; }
                 if (pos != null) { rt.position = pos.Value; rt.rotation = rot.Value; }
             }
             finally { EngineHost.deferDepth--; }
@@ -355,7 +291,6 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(src.name);
             g.tag = src.tag;
-            g.layer = src.layer;
             g.self = src.self;
             map[src] = g;
             map[src.transform] = g.transform;

@@ -22,22 +22,19 @@ namespace UnityEngine
         internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
         internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
-        internal static int deferDepth, assetDepth, currentIndex = -1;
-        internal static double time, realTime, fixedTime, levelLoadTime;
-        internal static long frame, fixedSteps, eofPasses;
+        internal static int deferDepth, assetDepth;
+        internal static double time, realTime, fixedTime;
+        internal static long frame, fixedSteps;
         static readonly List<SceneInfo> scenes = new List<SceneInfo>();
         static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
         static readonly Dictionary<string, GameObject> prefabCache = new Dictionary<string, GameObject>();
         static SceneInfo pendingLoad;
-        static AsyncOperation pendingOp;
         const double Eps = 1e-5;
 
         public static List<string> Lines { get; } = new List<string>();
         public static TextWriter Output = Console.Out;
         public static string PlayerPrefsPath = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SNAKE_PREFS"))
             ? "game.prefs" : Environment.GetEnvironmentVariable("SNAKE_PREFS");
-        /// <summary>When true, exceptions thrown by scripts propagate instead of being reported as "exception: ..." lines.</summary>
-        public static bool ThrowScriptErrors;
         public static string CurrentScene { get; private set; }
 
         public static void Report(string line)
@@ -52,10 +49,10 @@ namespace UnityEngine
             foreach (GameObject g in prefabCache.Values) g.Kill(true);
             objects.Clear(); pending.Clear(); invokes.Clear(); routines.Clear(); destroyQueue.Clear();
             scenes.Clear(); prefabs.Clear(); prefabCache.Clear();
-            pendingLoad = null; pendingOp = null; CurrentScene = null; currentIndex = -1;
+            pendingLoad = null; CurrentScene = null;
             deferDepth = assetDepth = 0;
-            time = realTime = fixedTime = levelLoadTime = 0; frame = fixedSteps = eofPasses = 0;
-            Time.timeScale = 1f; Time.deltaTime = 0f; Time.unscaledDeltaTime = 0f; Time.fixedDeltaTime = 0.02f;
+            time = realTime = fixedTime = 0; frame = fixedSteps = 0;
+            Time.timeScale = 1f; Time.deltaTime = 0f; Time.fixedDeltaTime = 0.02f;
             Lines.Clear();
             PlayerPrefs.Reload();
             Random.InitState(1);
@@ -88,32 +85,26 @@ namespace UnityEngine
             return s;
         }
 
-        internal static AsyncOperation QueueLoad(string nameOrIndex)
+        internal static void QueueLoad(string nameOrIndex)
         {
-            AsyncOperation op = new AsyncOperation();
             SceneInfo s = Lookup(nameOrIndex);
-            if (s != null) { pendingLoad = s; pendingOp = op; }
-            return op;
+            if (s != null) pendingLoad = s;
         }
 
         static void LoadNow(SceneInfo s)
         {
-            AsyncOperation op = pendingOp;
-            pendingLoad = null; pendingOp = null;
+            pendingLoad = null;
             Report("scene: " + s.name);
             foreach (GameObject g in objects.ToArray())
                 if (!g.destroyed && g.transform.parentRef == null && !g.dontDestroy) g.Kill(false);
             destroyQueue.RemoveAll(e => Object.IsNull(e.Key));
             CurrentScene = s.name;
-            currentIndex = s.index;
-            levelLoadTime = time;
             deferDepth++;
             try { s.build?.Invoke(); }
             finally { deferDepth--; }
             if (deferDepth == 0) FlushPending();
             foreach (MonoBehaviour b in Scripts())
                 if (b.enabledSent && b.Alive) Msg.Send(b, "OnLevelWasLoaded", new object[] { s.index });
-            if (op != null) op.isDone = true;
         }
 
         /// <summary>Runs the deferred Awake (then OnEnable) of behaviours created during a build, in creation order.</summary>
@@ -166,7 +157,6 @@ namespace UnityEngine
         {
             frame++;
             realTime += realDelta;
-            Time.unscaledDeltaTime = realDelta;
             float dt = realDelta * Time.timeScale;
             Time.deltaTime = dt;
             time += dt;
@@ -190,8 +180,6 @@ namespace UnityEngine
             RunInvokes();
             Resume(Coroutine.Wait.Frame);
             Run("LateUpdate");
-            eofPasses++;
-            Resume(Coroutine.Wait.EndOfFrame);
             RunDestroys();
             if (pendingLoad != null) LoadNow(pendingLoad);
         }
@@ -232,16 +220,13 @@ namespace UnityEngine
                 y = co.routine.Current;
             }
             catch (Exception e) { co.done = true; Msg.Fail(e); return; }
-            co.child = null; co.op = null; co.stamp = frame;
+            co.child = null; co.stamp = frame;
             switch (y)
             {
                 case WaitForSeconds w: co.wait = Coroutine.Wait.Seconds; co.until = time + w.seconds; break;
-                case WaitForSecondsRealtime w: co.wait = Coroutine.Wait.Realtime; co.until = realTime + w.seconds; break;
                 case WaitForFixedUpdate _: co.wait = Coroutine.Wait.Fixed; co.stamp = fixedSteps; break;
-                case WaitForEndOfFrame _: co.wait = Coroutine.Wait.EndOfFrame; co.stamp = eofPasses; break;
                 case Coroutine c: co.wait = Coroutine.Wait.Routine; co.child = c; break;
                 case IEnumerator e: co.wait = Coroutine.Wait.Routine; co.child = co.owner.StartCoroutine(e); break;
-                case AsyncOperation a: co.wait = Coroutine.Wait.Async; co.op = a; break;
                 default: co.wait = Coroutine.Wait.Frame; break;
             }
         }
@@ -260,14 +245,11 @@ namespace UnityEngine
         static bool Ready(Coroutine co, Coroutine.Wait phase)
         {
             if (co.wait == Coroutine.Wait.Fixed) return phase == Coroutine.Wait.Fixed && co.stamp < fixedSteps;
-            if (co.wait == Coroutine.Wait.EndOfFrame) return phase == Coroutine.Wait.EndOfFrame && co.stamp < eofPasses;
             if (phase != Coroutine.Wait.Frame || co.stamp >= frame) return false;
             switch (co.wait)
             {
                 case Coroutine.Wait.Seconds: return time + Eps >= co.until;
-                case Coroutine.Wait.Realtime: return realTime + Eps >= co.until;
                 case Coroutine.Wait.Routine: return co.child == null || co.child.done;
-                case Coroutine.Wait.Async: return co.op == null || co.op.isDone;
                 default: return true;
             }
         }
@@ -324,11 +306,7 @@ namespace UnityEngine
         {
             ControllerColliderHit hit = new ControllerColliderHit
             {
-                controller = obj.GetComponent<CharacterController>(),
                 collider = ColliderOf(other),
-                point = other.transform.position,
-                normal = Vector3.up,
-                moveDirection = (other.transform.position - obj.transform.position).normalized,
             };
             obj.Deliver("OnControllerColliderHit", new object[] { hit });
         }
@@ -344,61 +322,13 @@ namespace UnityEngine
             try { b.OnStateEnter(a, new AnimatorStateInfo(), 0); }
             catch (Exception e) { Msg.Fail(e); }
         }
-
-        /// <summary>Sets a field (or property), private too, converting numbers and sequences to its type. A Type target sets a static one.</summary>
-        public static void SetField(object target, string field, object value)
-        {
-            Type type = target as Type ?? target.GetType();
-            object inst = target is Type ? null : target;
-            BindingFlags f = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly | (inst == null ? BindingFlags.Static : BindingFlags.Instance);
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(field, f);
-                if (fi != null) { fi.SetValue(inst, Coerce(value, fi.FieldType)); return; }
-                PropertyInfo pi = t.GetProperty(field, f);
-                if (pi != null && pi.CanWrite) { pi.SetValue(inst, Coerce(value, pi.PropertyType)); return; }
-            }
-            throw new ArgumentException("SetField: " + type.Name + " has no field " + field);
-        }
-
-        static object Coerce(object value, Type t)
-        {
-            if (Msg.Fit(value, t, out object r)) return r;
-            if (value is IEnumerable seq && !(value is string))
-            {
-                Type el = t.IsArray ? t.GetElementType() : t.IsGenericType ? t.GetGenericArguments()[0] : null;
-                if (el != null)
-                {
-                    List<object> items = new List<object>();
-                    foreach (object x in seq) items.Add(Coerce(x, el));
-                    if (t.IsArray)
-                    {
-                        Array a = Array.CreateInstance(el, items.Count);
-                        for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-                        return a;
-                    }
-                    IList l = (IList)Activator.CreateInstance(t);
-                    foreach (object x in items) l.Add(x);
-                    return l;
-                }
-            }
-            throw new ArgumentException("SetField: cannot use " + value + " as " + t.Name);
-        }
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     /// <summary>Scene loading through the host's registry; OpenURL tells the host.</summary>
     public static class Application
     {
         public static void LoadLevel(string name) { EngineHost.QueueLoad(name); }
         public static void LoadLevel(int index) { EngineHost.QueueLoad(index.ToString(CultureInfo.InvariantCulture)); }
-        public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.QueueLoad(name); }
-        public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.QueueLoad(index.ToString(CultureInfo.InvariantCulture)); }
-        public static int loadedLevel { get { return EngineHost.currentIndex; } }
-        public static string loadedLevelName { get { return EngineHost.CurrentScene; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
         public static void OpenURL(string url) { EngineHost.Report("url: " + url); }
     }
 
@@ -406,20 +336,13 @@ namespace UnityEngine
     public static class Resources
     {
         public static Object Load(string path) { return EngineHost.LoadPrefab(path); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            GameObject g = EngineHost.LoadPrefab(path);
-            if (g == null || systemTypeInstance.IsInstanceOfType(g)) return g;
-            return typeof(Component).IsAssignableFrom(systemTypeInstance) ? g.GetComponent(systemTypeInstance) : null;
-        }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
     }
 
     /// <summary>Saved key/values, kept in the file EngineHost.PlayerPrefsPath (written on every change).</summary>
     public static class PlayerPrefs
     {
-        static Dictionary<string, string> data;   // value prefixed by its type: i, f or s
+        static Dictionary<string, string> data;   // value prefixed by its type: i or s
         static string loadedFrom;
 
         static Dictionary<string, string> Data
@@ -476,7 +399,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, 's', value ?? ""); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
@@ -484,17 +406,8 @@ namespace UnityEngine
             string v = Get(key, 'i');
             return v != null && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int r) ? r : defaultValue;
         }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, 'f');
-            return v != null && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float r) ? r : defaultValue;
-        }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-        public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
     }
 
     /// <summary>Log lines go to the host as "log: ...".</summary>
@@ -502,11 +415,6 @@ namespace UnityEngine
     {
         static string Text(object m) { return m == null ? "Null" : Convert.ToString(m, CultureInfo.InvariantCulture); }
         public static void Log(object message) { EngineHost.Report("log: " + Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogWarning(object message, Object context) { Log(message); }
-        public static void LogError(object message) { Log(message); }
-        public static void LogError(object message, Object context) { Log(message); }
     }
 
     /// <summary>Seeded random numbers (EngineHost.Reset reseeds, so runs repeat).</summary>

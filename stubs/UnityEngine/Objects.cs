@@ -14,7 +14,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly bool isAsset;
         readonly Transform trans;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -22,15 +21,10 @@ namespace UnityEngine
             trans = (Transform)Attach(new Transform());
             if (!isAsset) EngineHost.objects.Add(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform { get { return trans; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public bool activeSelf { get { return self; } }
         public bool activeInHierarchy { get { return self && (trans.parentRef == null || trans.parentRef.gameObject.activeInHierarchy); } }
         public bool CompareTag(string tag) { return this.tag == tag; }
@@ -83,36 +77,21 @@ namespace UnityEngine
         static T First<T>(IEnumerable<Component> cs) { foreach (Component c in cs) if (c is T t) return t; return default(T); }
         static Component First(IEnumerable<Component> cs, Type type) { foreach (Component c in cs) if (type.IsInstanceOfType(c)) return c; return null; }
         static T[] All<T>(IEnumerable<Component> cs) { List<T> l = new List<T>(); foreach (Component c in cs) if (c is T t) l.Add(t); return l.ToArray(); }
-        static Component[] All(IEnumerable<Component> cs, Type type) { List<Component> l = new List<Component>(); foreach (Component c in cs) if (type.IsInstanceOfType(c)) l.Add(c); return l.ToArray(); }
 
         public T GetComponent<T>() { return First<T>(Own()); }
-        public Component GetComponent(Type type) { return First(Own(), type); }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in Own()) if (c.GetType().Name == type || c.GetType().FullName == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { return All<T>(Own()); }
-        public Component[] GetComponents(Type type) { return All(Own(), type); }
         public T GetComponentInChildren<T>() { return First<T>(Down(false)); }
         public T GetComponentInChildren<T>(bool includeInactive) { return First<T>(Down(includeInactive)); }
         public Component GetComponentInChildren(Type type) { return First(Down(false), type); }
-        public Component GetComponentInChildren(Type type, bool includeInactive) { return First(Down(includeInactive), type); }
         public T[] GetComponentsInChildren<T>() { return All<T>(Down(false)); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return All<T>(Down(includeInactive)); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return All(Down(includeInactive), type); }
         public T GetComponentInParent<T>() { return First<T>(Up()); }
-        public Component GetComponentInParent(Type type) { return First(Up(), type); }
-        public T[] GetComponentsInParent<T>() { return All<T>(Up()); }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
         /// <summary>Calls the method on every script of this (active) object that has it, private ones too.</summary>
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
-            if (!Deliver(methodName, value == null ? new object[0] : new[] { value }) && options == SendMessageOptions.RequireReceiver)
+            if (!Deliver(methodName, value == null ? new object[0] : new[] { value }))
                 EngineHost.Report("log: SendMessage " + methodName + " has no receiver!");
         }
         internal bool Deliver(string methodName, object[] args)
@@ -149,10 +128,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineHost.objects.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
 
         internal void Kill(bool silent)
         {
@@ -178,22 +153,11 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return go.tag == tag; }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return go.GetComponents(type); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return go.GetComponentInChildren(type); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
-        public Component GetComponentInParent(Type type) { return go.GetComponentInParent(type); }
 
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
 
         internal virtual void Kill(bool silent)
         {
@@ -285,10 +249,8 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
         public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
-        public Transform root { get { Transform t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentRef) if (ReferenceEquals(t, p)) return true; return false; }
@@ -343,31 +305,18 @@ namespace UnityEngine
             return new Vector3(Div(p.x, ls.x), Div(p.y, ls.y), Div(p.z, ls.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo)
+        public void Translate(Vector3 translation)
         {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
+            position += TransformDirection(translation);
         }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
+        public void Rotate(Vector3 eulers)
         {
             Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) lr = lr * q;
-            else rotation = q * rotation;
+            lr = lr * q;
         }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Vector3 a = relativeTo == Space.Self ? TransformDirection(axis) : axis;
-            rotation = Quaternion.AngleAxis(angle, a) * rotation;
-        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -375,24 +324,17 @@ namespace UnityEngine
             rotation = q * rotation;
         }
 
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Transform target) { LookAt(target.position); }
+        public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
+            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d);
         }
     }
 
     /// <summary>A view into the scene; Camera.main is the active, enabled one tagged MainCamera.</summary>
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, depth, nearClipPlane = 0.3f, farClipPlane = 1000f, orthographicSize = 5f, aspect = 16f / 9f;
-        public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 1f);
-
         public static Camera main
         {
             get

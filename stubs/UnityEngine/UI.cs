@@ -2,19 +2,13 @@
 // Nothing is drawn; the host and tests read the values.
 namespace UnityEngine.UI
 {
-    public abstract class Graphic : MonoBehaviour
-    {
-        public Color color = Color.white;
-    }
-
-    public class Text : Graphic
+    public class Text : MonoBehaviour
     {
         string t = "";
         public string text { get => t; set => t = value ?? ""; }
-        public int fontSize = 14;
     }
 
-    public class Image : Graphic
+    public class Image : MonoBehaviour
     {
         public Sprite sprite;
         float fill = 1f;
@@ -22,11 +16,6 @@ namespace UnityEngine.UI
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
-
     /// Buttons are pressed by the host sending the named method to their object (SendMessage); no onClick here.
-    public class Button : Selectable { }
+    public class Button : MonoBehaviour { }
 }
