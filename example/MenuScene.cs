@@ -30,10 +30,10 @@ public static class MenuScene
         EngineHost.RegisterPrefab("uGUIMenus/VideoAdConfirmation", () => Popup("VideoAdConfirmation", typeof(VideoAdConfirmationController), null, "btn_Yes", "btn_No"));
         EngineHost.RegisterPrefab("uGUIMenus/DecorateHomePopup", DecorateHomePopup);
         EngineHost.RegisterPrefab("uGUIMenus/ChallengeStartCounter", ChallengeStartCounter);
-        // No script in src opens these three: the Jungle holds a copy of each, shown by PanelOpener.
+        EngineHost.RegisterPrefab("uGUIMenus/SpellMenu", SpellMenu);
+        // No script in src opens these two: the Jungle holds a copy of each, shown by PanelOpener.
         EngineHost.RegisterPrefab("uGUIMenus/QuestPickPanel", QuestPickPanel);
         EngineHost.RegisterPrefab("uGUIMenus/QuestComplete", QuestComplete);
-        EngineHost.RegisterPrefab("uGUIMenus/SpellMenu", SpellMenu);
     }
 
     static void Scene()
@@ -221,14 +221,13 @@ public static class MenuScene
     }
 
     /// <summary>
-    /// Inactive copies of the three panels no script opens, for the Jungle, and the "Panels" object
-    /// (PanelOpener) that shows them: `click Panels Show QuestPickPanel|QuestComplete`,
-    /// `click Panels ShowSpellMenu 0|1` (the spell whose charges ran out).
+    /// Inactive copies of the two panels no script opens, for the Jungle, and the "Panels" object
+    /// (PanelOpener) that shows them: `click Panels Show QuestPickPanel|QuestComplete`.
     /// </summary>
     public static void HeldPanels()
     {
         PanelOpener opener = Obj("Panels").AddComponent<PanelOpener>();
-        opener.panels = new[] { QuestPickPanel(), QuestComplete(), SpellMenu() };
+        opener.panels = new[] { QuestPickPanel(), QuestComplete() };
         foreach (GameObject panel in opener.panels) panel.SetActive(false);
     }
 
@@ -252,11 +251,5 @@ public class PanelOpener : MonoBehaviour
     void Show(GameObject panel)
     {
         if (panel != null && Array.IndexOf(panels, panel) >= 0) panel.SetActive(true);
-    }
-
-    void ShowSpellMenu(int spellID)
-    {
-        Variables.depletedSpellID = spellID;
-        Show(panels[2]);
     }
 }

@@ -68,6 +68,10 @@ public class LevelCompleteListener : MonoBehaviour {
 
 	public void onNextBtnClick()
 	{
+		if(UserPrefs.isSound)
+		{
+			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
+		}
 		Time.timeScale = 1;
 		SingeltonBase<AdsManager>.Instance.ShowMopubAdOnLevelEnd();
 		Instantiate(Resources.Load("uGUIMenus/Loading"));

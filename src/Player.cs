@@ -267,7 +267,7 @@ public class Player : MonoBehaviour
     {
             if (!playerHealth.getDeathStatus())
             {
-                if (!UserPrefs.tutorialDone && UserPrefs.tutorialLevel == 2)
+                if (!UserPrefs.tutorialDone && UserPrefs.tutorialLevel == 2 && Constants.currentModeType == Constants.ModeType.CAREERMODE)
                 {
                     GameObject.FindWithTag("Tutorial").GetComponent<TutorialController>().onClick();
                 }
@@ -311,6 +311,19 @@ public class Player : MonoBehaviour
         GameObject spell = spellID == 0 ? playerPower.getFireBallSpell() : spellID == 1 ? playerPower.getThunderSpell() : null;
         if (spell && !isSpellCast && !playerHealth.getDeathStatus())
         {
+            // A cast spends one charge of that spell. With none left, the spell menu opens to refill it instead.
+            if ((spellID == 0 ? UserPrefs.fireSpellCounter : UserPrefs.thunderSpellCounter) < 1)
+            {
+                Variables.depletedSpellID = spellID;
+                Instantiate(Resources.Load("uGUIMenus/SpellMenu"));
+                return;
+            }
+            if (spellID == 0)
+                UserPrefs.fireSpellCounter--;
+            else
+                UserPrefs.thunderSpellCounter--;
+            UserPrefs.Save();
+            eventHandler.UpdateLabels();
             spellPower = (GameObject)Instantiate(spell, transform.position, transform.rotation);
             spellPower.transform.SetParent(transform);
             isSpellCast = true;

@@ -111,6 +111,13 @@ public class GameplayTests : PlayTest
             Object.FindObjectsOfType<HumansNPC>().Select(h => h.transform.parent?.name ?? "-").OrderBy(n => n));
         Run("click #Player ShowBlood", "frames 90");
         Assert.Equal((2, 0), (Count<setModelTexture>(), Count<HumansNPC>()));
+        // Home, then free mode with the career tutorial waiting at its attack step: the attack ends and frees the snake.
+        Run("frames 600", "click #LevelComplete onHomeBtnClick", "frames 3");
+        UserPrefs.tutorialLevel = 2;
+        Menus(1, true);
+        Run("frames 60", "click #Player MeleeAttack", "frames 300");
+        Assert.False(Saw("exception:") || Saw("error:"));
+        Assert.False(P.GetComponent<PlayerController>().isAttack);
     }
 
     [Fact]

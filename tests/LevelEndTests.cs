@@ -48,12 +48,13 @@ public class LevelEndTests : HostTest
         Assert.True(Muted && Saw("analytics: GamePlay:LevelComplete0"));
         UserPrefs.Load();
         Assert.Equal(2, UserPrefs.unlockLevelsArrays[0]);
-        Run("click #LevelComplete onCloseBtnClick");
-        Assert.False(Muted);
         Run("click #LevelComplete onNextBtnClick");
         Ready(2);
+        Assert.False(Muted);
         Mission(1, LT.RUNNING_HUMAN_KILLING, 2);
         End("LevelComplete");
+        Run("click #LevelComplete onCloseBtnClick");
+        Assert.False(Muted);
         Run("click #LevelComplete onRetryBtnClick");
         Assert.Equal(GS.LOADING, State);
         Ready(70);

@@ -158,8 +158,10 @@ public class SideTests : HostTest
     [Fact]
     public void J24_FireSpellIsHeldThenFliesAndHurtsTheEnemy()
     {
+        UserPrefs.fireSpellCounter = 1;
         StartCareerLevel(0);
         Run("click #Player SpellAttack 0", "frames 1");
+        Assert.Equal((0, 0, "0"), (UserPrefs.fireSpellCounter, PlayerPrefs.GetInt("fireSpellCounter", 1), Text("lbl_FireSpell")));
         Transform ball = Obj("FireBall(Clone)").transform;
         Assert.Equal(Obj("#Player").transform, ball.parent);
         Run("click #Player ReleaseSpell", "frames 60");
@@ -169,6 +171,11 @@ public class SideTests : HostTest
         Assert.Equal(8, C<NPCEnemy>("Population/Poacher").getCurrentHealth());
         Assert.NotNull(Obj("FireBallExplosion(Clone)"));
         Assert.Null(Obj("FireBall(Clone)"));
+        // No thunder charge: the refill menu opens for thunder, and nothing is cast.
+        Run("click #Player SpellAttack 1", "frames 1");
+        Assert.Equal(1, Variables.depletedSpellID);
+        Assert.NotNull(Obj("SpellMenu(Clone)"));
+        Assert.Null(Obj("ThunderBall(Clone)"));
     }
 
     [Theory]
@@ -176,6 +183,7 @@ public class SideTests : HostTest
     [InlineData(1, 70, 4)]   // thunder, enemy outside: straight on at 25/s; 4 damage
     public void SpellSteersToTheFirstEnemyWithin65Degrees(int spell, float angle, int damage)
     {
+        UserPrefs.fireSpellCounter = UserPrefs.thunderSpellCounter = 1;
         StartCareerLevel(0);
         float a = angle * Mathf.Deg2Rad;
         Obj("Population/Poacher").transform.position = new Vector3(45 * Mathf.Sin(a), 0, 45 * Mathf.Cos(a));
@@ -202,10 +210,10 @@ public class SideTests : HostTest
         UserPrefs.totalGems = gems;
         UserPrefs.totalCoins = coins;
         StartCareerLevel(0);
-        Run("click Panels ShowSpellMenu " + spell, "frames 1", "click SpellMenu " + click, "frames 1");
+        Run("click #Player SpellAttack " + spell, "frames 1", "click SpellMenu(Clone) " + click, "frames 1");
         bool bought = fire + thunder > 0, asked = !bought && click == "onBuyClick";
         Assert.Equal(asked, Saw("billing: purchase com.brilaro.mermaid.coins2500gems8 -> not paid"));
-        Assert.Equal(asked, Obj("SpellMenu") != null);
+        Assert.Equal(asked, Obj("SpellMenu(Clone)") != null);
         Assert.Equal(bought ? gems - 1 : gems, UserPrefs.totalGems);
         Assert.Equal(bought ? coins - 250 : coins, UserPrefs.totalCoins);
         Assert.Equal(fire, UserPrefs.fireSpellCounter);

@@ -174,6 +174,7 @@ public class SmallBehaviourTests : HostTest
     [Fact]
     public void UtilityFunctions_LookAtTargetTurnsTheSpellAFrameFractionTowardTheEnemy()
     {
+        UserPrefs.fireSpellCounter = 1;
         StartCareerLevel(0);
         Obj("Population/Poacher").transform.position = new Vector3(45 * Mathf.Sin(Mathf.PI / 3), 0, 45 * Mathf.Cos(Mathf.PI / 3));
         Run("click #Player SpellAttack 0", "click #Player ReleaseSpell", "frames 1");
