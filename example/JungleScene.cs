@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The gameplay scene "Jungle" (build index 2): just the objects, names, tags, components and links
-/// that the gameplay scripts look up. Object names a tester uses are listed in /tmp/jungle-notes.md.
+/// that the gameplay scripts look up. Object names a tester uses are listed in README.md ("Where things are").
 /// </summary>
 public static class JungleScene
 {
@@ -236,6 +236,9 @@ public static class JungleScene
 		sound.runSoundSource = Source("RunSound");
 		sound.healthSoundSource = Source("HealthSound");
 		sound.healthSoundSource.clip = new AudioClip("health");
+		// The music, the rain and the run/swim and health loops play until stopped.
+		foreach (AudioSource loop in new[] { o.GetComponent<AudioSource>(), sound.rainthunderSoundSource, sound.runSoundSource, sound.healthSoundSource })
+			loop.loop = true;
 		return o;
 	}
 }

@@ -9,9 +9,7 @@ public class DayNightController : MonoBehaviour
 	public enum DayPhase
 	{
 		Night,
-		Dawn,
-		Day,
-		Dusk
+		Day
 	}
 
 	public DayPhase currentPhase = DayPhase.Day;

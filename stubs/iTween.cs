@@ -1,6 +1,7 @@
 // Stand-in for iTween (the tweening library). A tween's end state is applied at once:
 // MoveTo moves to "position" (and looks at "looktarget", "axis" keeping the other angles);
-// MoveFrom, PunchScale and ShakeScale end where the object started, so they leave it as it is.
+// MoveFrom, PunchScale and ShakeScale end where the object started, so they leave it as it is and
+// tell the host the tween they were given ("tween: <object> <kind>").
 using System.Collections;
 using UnityEngine;
 
@@ -31,11 +32,16 @@ public class iTween
 		t.eulerAngles = e;
 	}
 
-	public static void MoveFrom(GameObject target, Hashtable args) { }
+	public static void MoveFrom(GameObject target, Hashtable args) { Tell(target, "MoveFrom"); }
 
-	public static void PunchScale(GameObject target, Vector3 amount, float time) { }
+	public static void PunchScale(GameObject target, Vector3 amount, float time) { Tell(target, "PunchScale"); }
 
-	public static void ShakeScale(GameObject target, Hashtable args) { }
+	public static void ShakeScale(GameObject target, Hashtable args) { Tell(target, "ShakeScale"); }
+
+	static void Tell(GameObject target, string tween)
+	{
+		EngineHost.Report("tween: " + target.name + " " + tween);
+	}
 
 	static Vector3 ToPoint(object value)
 	{

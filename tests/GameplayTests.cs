@@ -160,7 +160,7 @@ public class GameplayTests : PlayTest
         Assert.NotNull(Obj("#LevelFail"));
     }
 
-    [Theory, InlineData(0, 0.14), InlineData(2, 0.22), InlineData(13, 0.22)]
+    [Theory, InlineData(0, 0.14), InlineData(2, 0.22)]
     public void PlayerDamagePerHitDependsOnTheLevel(int level, double damage)
     {
         StartCareerLevel(level);

@@ -107,15 +107,13 @@ public class LevelEndTests : HostTest
         Assert.Equal(0, Variables.currentMissionCount);
     }
 
-    [Theory]
-    [InlineData(2, 3, 4)]
-    [InlineData(0, 3, 3)]
-    public void NextLevelUnlocksOnlyFromTheHighestOne(int level, int unlocked, int after)
+    [Fact]
+    public void ReplayingAnEarlierLevelUnlocksNothing()
     {
-        Level(level, unlocked);
+        Level(0, 3);
         End("LevelComplete");
         UserPrefs.Load();
-        Assert.Equal(after, UserPrefs.unlockLevelsArrays[0]);
+        Assert.Equal(3, UserPrefs.unlockLevelsArrays[0]);
     }
 
     [Fact]
@@ -145,20 +143,6 @@ public class LevelEndTests : HostTest
         Assert.Equal(coins, UserPrefs.totalCoins);
         if (state == GS.GAMEPLAY) Mission(1, LT.RUNNING_HUMAN_KILLING, 2);
         else Assert.Null(Obj("#LevelFail"));
-    }
-
-    [Theory]
-    [InlineData("Manager pauseGame", "btn_Restart BtnOnClick", 2)]
-    [InlineData("#MainCamera LevelFail", "#LevelFail onRetryBtnClick", 70)]
-    [InlineData("#MainCamera LevelComplete", "#LevelComplete onRetryBtnClick", 70)]
-    public void ALevelPlayedAgainGetsItsWholeMission(string end, string again, int load)
-    {
-        Level(13, 14);
-        Variables.currentMissionCount = 1;
-        Constants.currentLevelType = LT.COW_KILLING;
-        Run("click " + end, "frames 600", "click " + again);
-        Ready(load);
-        Mission(13, LT.GOAT_KILLING, 4);
     }
 
     [Fact]

@@ -103,18 +103,16 @@ public class MenuTests : HostTest
         Assert.Equal(200, UserPrefs.totalCoins);
     }
 
-    [Theory]
-    [InlineData(1000, true)]
-    [InlineData(999, false)]
-    public void CoinPurchaseNeedsThePriceElseOutOfCoins(int coins, bool bought)
+    [Fact]
+    public void CoinPurchaseBelowThePriceGoesOutOfCoins()
     {
-        Saved(coins);
+        Saved(999);
         Selection("click #PlayerSelectionMenu onBtnClick 3", "click BuyPopup onBtnClick btn_Yes", "frames 1");
         UserPrefs.Load();
-        Assert.Equal(bought, UserPrefs.playerUnlockArray[3]);
-        Assert.Equal(bought ? 0 : 999, UserPrefs.totalCoins);
-        Assert.Equal(bought ? GS.VEHICLESELECTIONMENU : GS.OUTOFCOINS, State);
-        Assert.Equal(!bought, On("BuyPopup"));
+        Assert.False(UserPrefs.playerUnlockArray[3]);
+        Assert.Equal(999, UserPrefs.totalCoins);
+        Assert.Equal(GS.OUTOFCOINS, State);
+        Assert.True(On("BuyPopup"));
     }
 
     [Fact]

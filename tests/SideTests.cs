@@ -238,7 +238,7 @@ public class SideTests : HostTest
         Run("click btn_Resume BtnOnClick", "frames 1");
         Assert.True(Saw("sound: GamePlayEffects buttonClickSound"));
         Assert.False(C<AudioSource>("SoundManager").mute);
-        Run("touch #Player Land", "click SoundManager playRunSound", "touch #Player Water", "enter Population/Wolf/InnerTrigger #Player",
+        Run("click GameManager ChangeState 12", "frames 1", "touch #Player Land", "click SoundManager playRunSound", "touch #Player Water", "enter Population/Wolf/InnerTrigger #Player",
             "click SoundManager playHumanSound 2", "click SoundManager playCatSound 1", "click SoundManager playCollectibleSound 3", "frames 660");
         Assert.Single(EngineHost.Lines, "sound: RunSound runSound");
         foreach (string s in new[] { "RunSound swimSound", "GamePlayEffects wolf", "GamePlayEffects girl", "GamePlayEffects eat", "GamePlayEffects gem", "HealthSound health" })

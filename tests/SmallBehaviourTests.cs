@@ -130,6 +130,7 @@ public class SmallBehaviourTests : HostTest
     {
         StartCareerLevel(0);
         Assert.True(C<AnimationBottom>("BottomPanel").enabled);
+        Assert.True(Saw("tween: BottomPanel MoveFrom"));
         Assert.Equal(Obj("HUD").transform.position, Obj("BottomPanel").transform.position);
         Assert.True(NoException);
     }
@@ -138,6 +139,7 @@ public class SmallBehaviourTests : HostTest
     public void PunchAnimation_KillIconSettlesBackToItsScale()
     {
         StartCareerLevel(0);
+        Assert.True(Saw("tween: img_KillIcon ShakeScale"));
         Assert.Equal(Vector3.one, Obj("img_KillIcon").transform.localScale);
         Assert.True(NoException);
     }

@@ -15,15 +15,21 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool mute;
+        public bool loop;
         [NonSerialized] bool playing;
+        [NonSerialized] long playedAt;
 
-        /// <summary>True after Play until Stop (or until the source is disabled).</summary>
-        public bool isPlaying { get { return playing; } }
+        /// <summary>
+        /// A looping source plays from Play until Stop (or until it is disabled). A clip here is blank and has no
+        /// length, so any other source plays only in the frame of its Play.
+        /// </summary>
+        public bool isPlaying { get { return playing && (loop || playedAt == EngineHost.frame); } }
 
         public void Play()
         {
             if (!isActiveAndEnabled) { EngineHost.Report("log: Can not play a disabled audio source"); return; }
             playing = true;
+            playedAt = EngineHost.frame;
             Tell(clip);
         }
         public void Stop() { playing = false; }

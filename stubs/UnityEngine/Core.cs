@@ -171,7 +171,7 @@ namespace UnityEngine
             return noArg[(type, name)] = m;
         }
 
-        /// <summary>The overload taking these arguments; else a parameterless one; else a one-parameter one given its default.</summary>
+        /// <summary>The overload taking these arguments; else a parameterless one.</summary>
         internal static MethodInfo Pick(MethodInfo[] ms, object[] args, out object[] callArgs)
         {
             foreach (MethodInfo m in ms)
@@ -185,16 +185,9 @@ namespace UnityEngine
             }
             foreach (MethodInfo m in ms)
                 if (m.GetParameters().Length == 0) { callArgs = none; return m; }
-            foreach (MethodInfo m in ms)
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                if (ps.Length == 1 && args.Length == 0) { callArgs = new[] { Default(ps[0].ParameterType) }; return m; }
-            }
             callArgs = null;
             return null;
         }
-
-        internal static object Default(Type t) { return t.IsValueType ? Activator.CreateInstance(t) : null; }
 
         /// <summary>Whether value can be passed as type t (numbers and enums are converted).</summary>
         internal static bool Fit(object value, Type t, out object result)
@@ -257,14 +250,6 @@ namespace UnityEngine
         {
             if (Object.IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null)
-            {
-                Object copy = (Object)New(original.GetType());
-                Dictionary<object, object> m = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-                CopyFields(original, copy, m);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> pairs = new List<Component>();
             EngineHost.deferDepth++;
@@ -316,12 +301,12 @@ namespace UnityEngine
         }
 
         /// <summary>Copies every instance field below the engine base classes ([NonSerialized] ones excepted).</summary>
-        internal static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth = 0)
+        internal static void CopyFields(object src, object dst, Dictionary<object, object> map)
         {
             for (Type t = src.GetType(); t != null && !Msg.IsEngineBase(t); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Flags))
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsLiteral && !typeof(Delegate).IsAssignableFrom(f.FieldType))
-                        f.SetValue(dst, Value(f.GetValue(src), map, depth));
+                        f.SetValue(dst, Value(f.GetValue(src), map, 0));
         }
 
         static object Value(object v, Dictionary<object, object> map, int depth)
@@ -336,22 +321,10 @@ namespace UnityEngine
                 for (int i = 0; i < a.Length; i++) n.SetValue(Value(a.GetValue(i), map, depth + 1), i);
                 return n;
             }
-            if (v is IList list && t.GetConstructor(Type.EmptyTypes) != null)
-            {
-                IList n = (IList)Activator.CreateInstance(t);
-                foreach (object x in list) n.Add(Value(x, map, depth + 1));
-                return n;
-            }
             if (v is IDictionary dict && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 IDictionary n = (IDictionary)Activator.CreateInstance(t);
                 foreach (DictionaryEntry e in dict) n[e.Key] = Value(e.Value, map, depth + 1);
-                return n;
-            }
-            if (t.IsDefined(typeof(SerializableAttribute), false) && t.Namespace?.StartsWith("System") != true)
-            {
-                object n = New(t);
-                CopyFields(v, n, map, depth + 1);
                 return n;
             }
             return v;

@@ -289,10 +289,10 @@ namespace UnityEngine
             return GameObject.Find(reference) ?? objects.Find(g => g.name == reference);
         }
 
-        /// <summary>other's collider: its own, else one in its children, else a new one added to it.</summary>
+        /// <summary>other's own collider.</summary>
         static Collider ColliderOf(GameObject other)
         {
-            return other.GetComponent<Collider>() ?? other.GetComponentInChildren<Collider>(true) ?? other.AddComponent<Collider>();
+            return other.GetComponent<Collider>();
         }
 
         public static void Trigger(GameObject obj, GameObject other, string kind)
@@ -318,7 +318,7 @@ namespace UnityEngine
 
         public static void EnterState(GameObject obj, StateMachineBehaviour b)
         {
-            Animator a = obj.GetComponent<Animator>() ?? obj.GetComponentInChildren<Animator>(true);
+            Animator a = obj.GetComponent<Animator>();
             try { b.OnStateEnter(a, new AnimatorStateInfo(), 0); }
             catch (Exception e) { Msg.Fail(e); }
         }

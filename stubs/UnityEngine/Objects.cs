@@ -81,7 +81,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return First<T>(Own()); }
         public T[] GetComponents<T>() { return All<T>(Own()); }
         public T GetComponentInChildren<T>() { return First<T>(Down(false)); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return First<T>(Down(includeInactive)); }
         public Component GetComponentInChildren(Type type) { return First(Down(false), type); }
         public T[] GetComponentsInChildren<T>() { return All<T>(Down(false)); }
         public T GetComponentInParent<T>() { return First<T>(Up()); }
