@@ -61,12 +61,12 @@ namespace UnityEngine
         }
 
         // ---- component lookup ----
-        IEnumerable<Component> Down(bool includeInactive)
+        IEnumerable<Component> Down()
         {
-            if (!includeInactive && !activeInHierarchy) yield break;
+            if (!activeInHierarchy) yield break;
             foreach (Component c in components.ToArray()) if (c.Alive) yield return c;
             foreach (Transform ch in trans.children.ToArray())
-                foreach (Component c in ch.gameObject.Down(includeInactive)) yield return c;
+                foreach (Component c in ch.gameObject.Down()) yield return c;
         }
         IEnumerable<Component> Up()
         {
@@ -80,9 +80,9 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return First<T>(Own()); }
         public T[] GetComponents<T>() { return All<T>(Own()); }
-        public T GetComponentInChildren<T>() { return First<T>(Down(false)); }
-        public Component GetComponentInChildren(Type type) { return First(Down(false), type); }
-        public T[] GetComponentsInChildren<T>() { return All<T>(Down(false)); }
+        public T GetComponentInChildren<T>() { return First<T>(Down()); }
+        public Component GetComponentInChildren(Type type) { return First(Down(), type); }
+        public T[] GetComponentsInChildren<T>() { return All<T>(Down()); }
         public T GetComponentInParent<T>() { return First<T>(Up()); }
 
         // ---- messages ----
