@@ -20,8 +20,7 @@ public static class MenuScene
         // SubMenuManager's popups: the listeners sit on the root (onXBtnClick) or on each button (BtnOnClick by name).
         EngineHost.RegisterPrefab("uGUIMenus/LevelComplete", () => Popup("LevelComplete", typeof(LevelCompleteListener), null, "btn_Home", "btn_Retry", "btn_Next", "btn_Close"));
         EngineHost.RegisterPrefab("uGUIMenus/LevelFail", () => Popup("LevelFail", typeof(LevelFailListener), null, "btn_Home", "btn_Retry", "btn_Skip", "btn_Close"));
-        // btnCancel: the backdrop of the pause dialog; its listener is the one that shows the popup background.
-        EngineHost.RegisterPrefab("uGUIMenus/LevelExit", () => Popup("LevelExit", null, typeof(LevelExitListener), "btn_Resume", "btn_Restart", "btn_Home", "btn_Cancel", "btnCancel"));
+        EngineHost.RegisterPrefab("uGUIMenus/LevelExit", () => Popup("LevelExit", null, typeof(LevelExitListener), "btn_Resume", "btn_Restart", "btn_Home", "btn_Cancel"));
         foreach (string plain in new[] { "RateUs", "LevelSkip", "OutOfCoins", "Store", "Settings", "PopupBackground" })
             EngineHost.RegisterPrefab("uGUIMenus/" + plain, () => Popup(plain, null, null));
         // Loaded by the scripts themselves.

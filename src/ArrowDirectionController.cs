@@ -92,10 +92,11 @@ public class ArrowDirectionController : MonoBehaviour
 	    }
         
         // A target with both controllers only gets the GoAndGetItemsController sparkle.
-        if(currTarget.GetComponent<GoAndGetItemsController>() != null) {
+        // With no target found or kept, the arrow is shown without a sparkle and aims nowhere.
+        if(currTarget != null && currTarget.GetComponent<GoAndGetItemsController>() != null) {
         	currTarget.GetComponent<GoAndGetItemsController>().showSparkleEffect();
         }
-        else if(currTarget.GetComponent<AskItemController>() != null) {
+        else if(currTarget != null && currTarget.GetComponent<AskItemController>() != null) {
         	currTarget.GetComponent<AskItemController>().showSparkleEffect();
         }
         

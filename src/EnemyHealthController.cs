@@ -135,7 +135,6 @@ public class EnemyHealthController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.5f);
 		GameObject prey = (GameObject)Instantiate(Resources.Load("LimbedModel"), transform.position, transform.rotation);
-		ShowBloodCloud();
 		
 		Destroy(this.gameObject);
 		yield return null;

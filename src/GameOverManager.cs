@@ -43,13 +43,14 @@ public class GameOverManager : MonoBehaviour
 					transform.RotateAround(player.transform.position, Vector3.up, Time.deltaTime * rotationAngle);
 				}
 			}
-			else
+			else if(!isCompleteRotation)
 			{
+				// Once the turn is done, the delayed call is queued only once; the flag clears
+				// when that call changes the screen.
 				Time.timeScale = 1.0f;
 				isCompleteRotation = true;
 				if(isCompleteRotation)
 				{
-					isCompleteRotation = false;
 					Time.timeScale = 0.6f;
 					// Invoke counts scaled time, so 3.5 seconds at timeScale 0.6 is about 5.8 real
 					// seconds.
@@ -61,6 +62,7 @@ public class GameOverManager : MonoBehaviour
 			{
 				// Cleared first so that one Invoke causes only one screen change.
 				isLevelCompletion = false;
+				isCompleteRotation = false;
 				if(state == LevelState.LEVELCOMPLETE)
 				{
 					Variables.rateCount++;

@@ -12,7 +12,7 @@ public class LevelExitListener : MonoBehaviour {
 		manager.GetComponent<Refrences>().ShowHud(false);
 		// Only the instance whose object has this exact name enables the background, so it happens
 		// once per dialog.
-		if(this.gameObject.name.Equals("btnCancel"))
+		if(this.gameObject.name.Equals("btn_Cancel"))
 		{
 			SingeltonBase<SubMenuManager>.Instance.EnableBackground();
 

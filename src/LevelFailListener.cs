@@ -73,7 +73,7 @@ public class LevelFailListener : MonoBehaviour {
 			SingeltonBase<SoundManager>.Instance.UnMuteMusic();
 		}
 		Time.timeScale = 1;
-		Destroy(GameObject.FindWithTag("LevelComplete"));
+		Destroy(GameObject.FindWithTag("LevelFail"));
 		Resources.UnloadUnusedAssets();
 		
 	}

@@ -77,12 +77,12 @@ public class LevelTargetHud : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds one character per frame while each frame arrives within 0.3 seconds of the previous
-    /// one. Each added character pushes the deadline forward.
+    /// Adds one character once 0.3 seconds of real time have passed since the panel woke or since
+    /// the last character, so a slow frame only delays the typing.
     /// </summary>
     void Update()
     {
-        if (i < TypingCharacters.Length && Time.realtimeSinceStartup < timer)
+        if (i < TypingCharacters.Length && Time.realtimeSinceStartup > timer)
         {
             TargetText.text += TypingCharacters[i];
             i++;

@@ -55,11 +55,12 @@ public class PlayerAnimation
     public void RunAnimation()
     {
         playerAnim.SetBool("Walk", false);
+        playerAnim.SetBool("Idle", false);
         playerAnim.SetBool("Run", true);
         playerAnim.SetBool("GetHit", false);
         playerAnim.SetBool("BiteHigh", false);
         playerAnim.SetBool("BiteLow", false);
-        playerAnim.SetBool("death", false);
+        playerAnim.SetBool("Death", false);
         playerAnim.SetBool("Swim", false);
 
     }

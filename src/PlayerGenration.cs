@@ -31,8 +31,8 @@ public class PlayerGenration : MonoBehaviour {
             PlayerPositionPerLevel[UserPrefs.currentLevel].position.z);
 
         // Yaw is taken from the level point.
-        Player.rotation = Quaternion.Euler(Player.rotation.x, PlayerPositionPerLevel[UserPrefs.currentLevel].eulerAngles.y,
-          Player.rotation.z);
+        Player.rotation = Quaternion.Euler(Player.eulerAngles.x, PlayerPositionPerLevel[UserPrefs.currentLevel].eulerAngles.y,
+          Player.eulerAngles.z);
 	}
 	
 	// Update is called once per frame

@@ -380,7 +380,7 @@ public class SoundManager : SingeltonBase<SoundManager>
 
 		void PlayGamePlaySound ()
 		{
-				GetComponent<AudioSource> ().clip = menuBGSound;
+				GetComponent<AudioSource> ().clip = gamePlayBGSound;
 				GetComponent<AudioSource> ().Play ();
 		}
 
@@ -408,6 +408,8 @@ public class SoundManager : SingeltonBase<SoundManager>
 		public void stopRainSound ()
 		{
 				rainthunderSoundSource.GetComponent<AudioSource> ().Stop ();
+				// The music comes back to full volume once the rain is gone.
+				GetComponent<AudioSource> ().volume = 1f;
 		}
 
 		public void playRunSound ()

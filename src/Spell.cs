@@ -45,7 +45,8 @@ public class Spell : MonoBehaviour {
 	/// </summary>
 	public void projectile()
 	{
-		if (targetFound)
+		// A target destroyed in flight compares equal to null; the spell then flies straight on.
+		if (targetFound && targetEnemy != null)
 		{
 			// Steering happens before the move, so each frame's step uses the newly turned
 			// heading.

@@ -76,6 +76,8 @@ public class WildInnerTrigger : MonoBehaviour
             WildObj.rig.AI.WorkingMemory.SetItem<bool>("AttackPlayer", false);
             WildObj.anim.SetBool("Run", true);
             controller.IsInAttackingRange = false;
+            // The animal stops calling once the player has left.
+            CancelInvoke();
         }
     }
 

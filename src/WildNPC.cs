@@ -14,7 +14,6 @@ public class WildNPC : MonoBehaviour
     public bool PlayerTrigger;
 	// Use this for initialization
 	void Awake () {
-		anim.SetBool ("Idle", true);
 		// Requires an object tagged Manager that carries a Refrences component.
 		obj = GameObject.FindWithTag ("Manager").GetComponent<Refrences> ();
         if (!rig)
@@ -25,6 +24,7 @@ public class WildNPC : MonoBehaviour
         {
             anim = GetComponent<Animator>();
         }
+		anim.SetBool ("Idle", true);
 
 
 	}

@@ -32,6 +32,11 @@ public class fadeOutText: MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		// Fades one step a frame while fadeOut is set, until alpha reaches minAlpha.
+		if(fadeOut && color.a > minAlpha)
+		{
+			FadeOut();
+		}
 		GetComponent<Renderer>().material.color = color;
 
 	}
@@ -39,8 +44,7 @@ public class fadeOutText: MonoBehaviour {
 
 	{
 
-		// Each call lowers alpha by 0.01, so full opacity needs 100 calls to reach zero; it is not
-		// clamped to minAlpha.
+		// Each call lowers alpha by 0.01, so full opacity needs 100 calls to reach zero.
 		color.a -= fadeSpeed;
 
 		

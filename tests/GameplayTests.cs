@@ -65,10 +65,12 @@ public class GameplayTests : PlayTest
         Assert.False(Obj("Preview0").transform.Find("NightPreview").gameObject.activeSelf);
         Run("frames 110");
         Assert.Null(Obj("#LevelTargetHud"));
-        Run("frames 40");
+        Run("frames 12");
+        Assert.Equal(("", 1f), (Label("lbl_Target"), Time.timeScale));
+        // A frame of half a second before the first letter: the typing still goes on, a letter each 0.3 s.
+        EngineHost.Frame(0.5f);
+        Run("frames 250");
         Assert.Equal("Kill 1 Axeman", Label("lbl_Target"));
-        Assert.Equal(1, Time.timeScale);
-        Run("frames 220");
         Assert.Equal((0f, 0f), (Time.timeScale, Alpha));
         Run("click #LevelTargetHud onBtnClick", "frames 1");
         Assert.Equal((1f, 1f), (Time.timeScale, Alpha));

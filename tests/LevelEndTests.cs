@@ -73,8 +73,6 @@ public class LevelEndTests : HostTest
         End("LevelFail");
         Assert.Equal(GS.LEVELFAIL, State);
         Assert.True(Muted && Saw("analytics: GamePlay:LevelFailed0"));
-        Run("click #LevelFail onCloseBtnClick");
-        Assert.False(Muted);
         Run("click #LevelFail onRetryBtnClick");
         Ready(70);
         Mission(0, LT.AXEMAN_KILLING, 1);
@@ -82,6 +80,11 @@ public class LevelEndTests : HostTest
         Run("click #LevelFail onHomeBtnClick", "frames 3");
         Assert.Equal(GS.MAINMENU, State);
         Assert.NotNull(Obj("MainMenu(Clone)"));
+        StartCareerLevel(0);
+        End("LevelFail");
+        Run("click #LevelFail onCloseBtnClick", "frames 1");
+        Assert.False(Muted);
+        Assert.Null(Obj("#LevelFail"));
     }
 
     [Fact]

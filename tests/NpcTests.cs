@@ -35,6 +35,12 @@ public class NpcTests : PlayTest
         Assert.True(Faces("Population/Hunter") && Faces("AxeMan"));
         Run("exit Population/Hunter/FireTrigger #Player");
         Assert.False(B("Population/Hunter", "Fire"));
+        // A wild animal whose animator and rig are left unset takes its own.
+        GameObject bear = new GameObject("Bear");
+        bear.AddComponent<Animator>();
+        new GameObject("AI").AddComponent<RAIN.Core.AIRig>().transform.SetParent(bear.transform);
+        WildNPC wild = bear.AddComponent<WildNPC>();
+        Assert.True(wild.anim.GetBool("Idle") && wild.rig != null && wild.obj != null);
     }
 
     [Theory]
@@ -104,7 +110,7 @@ public class NpcTests : PlayTest
         Run("frames 500", "exit Population/Wolf/InnerTrigger #Player");
         Assert.Equal(6, Hits(1, 0.14f));
         Assert.Equal(3, Calls());
-        Run("frames 240");
+        Run("frames 300");
         Assert.Equal((6, 3), (Hits(1, 0.14f), Calls()));
         Near(Obj("Population/Wolf"));
         Run("enter Population/Wolf/InnerTrigger #Player", "frames 1", "click #Player MeleeAttack", "click #Player reduceHealth",

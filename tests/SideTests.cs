@@ -19,7 +19,10 @@ public class SideTests : HostTest
     public void J21_HintArrowAimsAtItsTargetWithSparkleAndHides()
     {
         StartCareerLevel(0);
-        Run("click Manager EnableHintArrow", "frames 1");
+        // Area 1's first target is nowhere in the level: the arrow still shows, aiming at nothing.
+        Run("click ChallengeManager startLocationChallenge 1", "click Manager EnableHintArrow", "frames 1");
+        Assert.True(C<MeshRenderer>("ArrowMesh").enabled && !Saw("exception"));
+        Run("click ChallengeManager startLocationChallenge 0", "click Manager EnableHintArrow", "frames 1");
         Assert.True(C<MeshRenderer>("ArrowMesh").enabled);
         Assert.True(Aims(Obj("Pearl")));
         Assert.True(Kid("Pearl", "Sparkle").activeSelf);
@@ -231,6 +234,8 @@ public class SideTests : HostTest
         Run("frames 1");
         Assert.Equal("menuBGSound", C<AudioSource>("SoundManager").clip.name);
         Assert.True(C<AudioSource>("SoundManager").isPlaying);
+        Run("click SoundManager setGameLevelSounds 22");
+        Assert.Equal("gamePlayBGSound", C<AudioSource>("SoundManager").clip.name);
         StartCareerLevel(0);
         Run("click Manager pauseGame", "frames 1");
         Assert.True(C<AudioSource>("SoundManager").mute);

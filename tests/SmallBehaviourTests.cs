@@ -98,11 +98,12 @@ public class SmallBehaviourTests : HostTest
     }
 
     [Fact]
-    public void FadeOutText_EachFadeOutLowersAlphaByOneHundredth()
+    public void FadeOutText_FadesOneHundredthAFrameDownToZero()
     {
-        Jungle();
-        Run("click FadeText FadeOut", "click FadeText FadeOut", "click FadeText FadeOut", "frames 1");
+        Jungle(3);
         Assert.Equal(0.97f, C<Renderer>("FadeText").material.color.a, 4);
+        Run("frames 300");
+        Assert.InRange(C<Renderer>("FadeText").material.color.a, -0.01f, 0.001f);
     }
 
     [Fact]
