@@ -16,7 +16,7 @@ public static class JungleScene
 	static void BuildScene()
 	{
 		// The camera: follows the snake (SmoothFollow spawns it), ends the level, carries the radar.
-		GameObject cam = Build.At("Main Camera", new Vector3(0, 10, -25), null, "MainCamera",
+		Build.At("Main Camera", new Vector3(0, 10, -25), null, "MainCamera",
 			typeof(Camera), typeof(SmoothFollow), typeof(GameOverManager), typeof(Radar));
 
 		// Joystick (its two GUITextures are the stick's art that ShowHud hides).

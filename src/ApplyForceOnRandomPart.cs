@@ -9,12 +9,12 @@ public class ApplyForceOnRandomPart : MonoBehaviour {
 	
 		// The upper bound is exclusive, so any part can be picked. Needs at least one part. The
 		// chosen part gains physics and AddForce, then detaches from its parent.
-		int x = Random.Range (0, body_parts.Length);
+		int partIndex = Random.Range (0, body_parts.Length);
 
-		body_parts [x].AddComponent<Rigidbody> ();
-		body_parts [x].AddComponent<BoxCollider> ();
-		body_parts [x].AddComponent<AddForce> ();
-		body_parts [x].transform.parent = null;
+		body_parts [partIndex].AddComponent<Rigidbody> ();
+		body_parts [partIndex].AddComponent<BoxCollider> ();
+		body_parts [partIndex].AddComponent<AddForce> ();
+		body_parts [partIndex].transform.parent = null;
 	}
 	
 

@@ -134,7 +134,7 @@ public class EnemyHealthController : MonoBehaviour
 	IEnumerator showLimedModel()
 	{
 		yield return new WaitForSeconds(0.5f);
-		GameObject prey = (GameObject)Instantiate(Resources.Load("LimbedModel"), transform.position, transform.rotation);
+		Instantiate(Resources.Load("LimbedModel"), transform.position, transform.rotation);
 		
 		Destroy(this.gameObject);
 		yield return null;

@@ -10,7 +10,6 @@ public class HumansNPC : MonoBehaviour {
 	private int length;
 	[HideInInspector]
 	public bool PlayerTrigger;
-	private int temp;
 	void Awake () {
 		obj = GameObject.FindWithTag("Manager").GetComponent<Refrences>();
 		if(!rig) {
@@ -26,7 +25,6 @@ public class HumansNPC : MonoBehaviour {
 		rig.AI.WorkingMemory.SetItem<float>("Speed",5);
 	}
 	public void NextPoint() {
-		temp = index;
 		// May pick the same point again.
 		index = Random.Range(0,length);
 		rig.AI.WorkingMemory.SetItem<GameObject>("Target",obj.AnimalRunningPoints[index]);

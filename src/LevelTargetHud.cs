@@ -21,7 +21,7 @@ public class LevelTargetHud : MonoBehaviour
 	public Text TargetText;
 		string TypingText;
     char[] TypingCharacters;
-	int i = 0;
+	int typingIndex = 0;
     float timer = 0;
 	
     
@@ -39,7 +39,7 @@ public class LevelTargetHud : MonoBehaviour
 
 
         
-		i = 0;
+		typingIndex = 0;
 
 		LevelDescriptionPerLevel ();
 
@@ -82,10 +82,10 @@ public class LevelTargetHud : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (i < TypingCharacters.Length && Time.realtimeSinceStartup > timer)
+        if (typingIndex < TypingCharacters.Length && Time.realtimeSinceStartup > timer)
         {
-            TargetText.text += TypingCharacters[i];
-            i++;
+            TargetText.text += TypingCharacters[typingIndex];
+            typingIndex++;
             timer = Time.realtimeSinceStartup + 0.3f;
 		}
 

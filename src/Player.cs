@@ -324,7 +324,7 @@ public class Player : MonoBehaviour
                 UserPrefs.thunderSpellCounter--;
             UserPrefs.Save();
             eventHandler.UpdateLabels();
-            spellPower = (GameObject)Instantiate(spell, transform.position, transform.rotation);
+            spellPower = Instantiate(spell, transform.position, transform.rotation);
             spellPower.transform.SetParent(transform);
             isSpellCast = true;
         }

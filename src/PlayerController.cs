@@ -368,10 +368,9 @@ public class PlayerController : Player {
 	public void DeattachRunnigManAndAddForce()
 	{
 
-		// This local shadows the speed field and is used only as the 10 unit search radius.
-		float speed = 10.0f;
+		float attackRange = 10.0f;
 		Vector3 attackPos = playerTransform.position ;
-		Collider[] hitColliders = Physics.OverlapSphere (attackPos, speed);
+		Collider[] hitColliders = Physics.OverlapSphere (attackPos, attackRange);
 		for(int i = 0; i < hitColliders.Length; i ++) {
 			//hit running men only	
 			if(hitColliders[i].CompareTag("RunningHuman")){

@@ -54,7 +54,7 @@ public class Refrences : MonoBehaviour {
 	private GameObject[] Population;
 	private const string NPC_POSITION_AFTER_ATTACK = "HumanFollowPoint";
 	private const string NPC_POSITION_AFTER_ATTACK_2 = "NPCPostionAfterAttack";
-	private int j;
+	private int spawnPointIndex;
 
 
 	void Awake()
@@ -145,14 +145,14 @@ public class Refrences : MonoBehaviour {
 	{
 		// transformData is filled only in free mode, so this is meant for free mode. The spawn
 		// point is picked before the prefab match.
-		j = Random.Range(0, transformData.Length);
+		spawnPointIndex = Random.Range(0, transformData.Length);
 		for(int i = 0 ; i < FreeModesRefrences.Length ; i++)
 		{
 			// Substring match: "Deer(Clone)" respawns the prefab named "Deer". The first match
 			// wins, and nothing spawns without one.
 			if(name.Contains(FreeModesRefrences[i].name))
 			{
-				Instantiate(FreeModesRefrences[i], transformData[j], Quaternion.identity);
+				Instantiate(FreeModesRefrences[i], transformData[spawnPointIndex], Quaternion.identity);
 				break;
 			}
 		}

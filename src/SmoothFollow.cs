@@ -181,24 +181,22 @@ public class SmoothFollow : MonoBehaviour
         // Calculate the current rotation angles
 
         float wantedRotationAngle = target.eulerAngles.y;
-        float wantedHeight = target.position.y + height;
 
         float currentRotationAngle = transform.eulerAngles.y;
-        float currentHeight = transform.position.y;
-        float wantedRotationAngle2 = target.eulerAngles.x;
-        float currentRotationAngle2 = transform.eulerAngles.x;
-        float wantedRotationAngle3 = target.eulerAngles.z;
-        float currentRotationAngle3 = transform.eulerAngles.z;
+        float wantedRotationAngleX = target.eulerAngles.x;
+        float currentRotationAngleX = transform.eulerAngles.x;
+        float wantedRotationAngleZ = target.eulerAngles.z;
+        float currentRotationAngleZ = transform.eulerAngles.z;
 
         // Damp the rotation around the y-axis
         currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
         // All three axes are damped, so the camera pitches and rolls with the target as well as
         // yawing. At rotationDamping 3 and 60 fps that is about 5% per frame.
-        currentRotationAngle2 = Mathf.LerpAngle(currentRotationAngle2, wantedRotationAngle2, rotationDamping * Time.deltaTime);
-        currentRotationAngle3 = Mathf.LerpAngle(currentRotationAngle3, wantedRotationAngle3, rotationDamping * Time.deltaTime);
+        currentRotationAngleX = Mathf.LerpAngle(currentRotationAngleX, wantedRotationAngleX, rotationDamping * Time.deltaTime);
+        currentRotationAngleZ = Mathf.LerpAngle(currentRotationAngleZ, wantedRotationAngleZ, rotationDamping * Time.deltaTime);
 
         // Convert the angle into a rotation
-        Quaternion currentRotation = Quaternion.Euler(currentRotationAngle2, currentRotationAngle, currentRotationAngle3);
+        Quaternion currentRotation = Quaternion.Euler(currentRotationAngleX, currentRotationAngle, currentRotationAngleZ);
 
         // Set the position of the camera on the z-axis to the distance away from the target.
         transform.position = target.position;

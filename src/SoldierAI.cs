@@ -7,7 +7,7 @@ public class SoldierAI : MonoBehaviour {
 	private Refrences RefrencesObj;
 	public Animator anim;
 	private Vector3 Look;
-	private Quaternion LookAt,LookAtTemp;
+	private Quaternion LookAt;
 	void Awake () {
 		if(!anim) {
 			anim = GetComponent<Animator>();
