@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>Helpers for the Jungle tests (GameplayTests, NpcTests).</summary>
 public abstract class PlayTest : HostTest
 {
-    protected static GameObject P => Obj("#Player");
+    protected static GameObject Snake => Obj("#Player");
     protected static Vector3 Pos(string o) => Obj(o).transform.position;
-    protected static bool B(string o, string p) => Obj(o).GetComponent<Animator>().GetBool(p);
+    protected static bool AnimatorBool(string o, string p) => Obj(o).GetComponent<Animator>().GetBool(p);
     protected static float Fill(string o) => Obj(o).GetComponent<Image>().fillAmount;
     protected static float Alpha => Obj("HUD").GetComponent<CanvasGroup>().alpha;
     protected static string Label(string o) => Obj(o).GetComponent<Text>().text;
@@ -29,20 +29,20 @@ public abstract class PlayTest : HostTest
     }
     /// <summary>Puts a creature one unit ahead of the snake, or 30 units away.</summary>
     protected static void Near(GameObject o, bool near = true) =>
-        o.transform.position = P.transform.position + P.transform.forward * (near ? 1 : 30);
+        o.transform.position = Snake.transform.position + Snake.transform.forward * (near ? 1 : 30);
     protected static int Hits(float from, float damage) => Mathf.RoundToInt((from - Fill("PlayerHealthBar")) / damage);
 }
 
-/// <summary>J8–J13 in the Jungle, and the rules they rest on.</summary>
+/// <summary>Gameplay in the Jungle: level setup, the target panel, moving, attacks, kills, the player's death; then the rules they rest on.</summary>
 public class GameplayTests : PlayTest
 {
     [Theory, InlineData(false), InlineData(true)]
-    public void J8_LevelSetupPlacesThePlayerSpawnsTheLevelAndWakesNearCreatures(bool free)
+    public void LevelSetupPlacesThePlayerSpawnsTheLevelAndWakesNearCreatures(bool free)
     {
         Menus(3, free);
         Assert.Equal(new Vector3(30, 0, 0), Pos("#Player"));
         Assert.True(Saw("analytics: GamePlay:LevelStart3"));
-        Assert.Same(P.transform.Find("EmptyBody"), Obj("Main Camera").GetComponent<SmoothFollow>().target);
+        Assert.Same(Snake.transform.Find("EmptyBody"), Obj("Main Camera").GetComponent<SmoothFollow>().target);
         Assert.True(Obj("#Joystick").GetComponent<EasyMobileJoystick>().enableJoyStick);
         Assert.True(Obj("Population/Bear").GetComponent<Animator>().enabled);
         Assert.False(Obj("FarDeer").GetComponent<Animator>().enabled);
@@ -57,7 +57,7 @@ public class GameplayTests : PlayTest
     }
 
     [Fact]
-    public void J9_TargetPanelTypesTheMissionStopsTimeAndItsButtonStartsTheLevel()
+    public void TargetPanelTypesTheMissionStopsTimeAndItsButtonStartsTheLevel()
     {
         Menus(0, false);
         Assert.NotNull(Obj("Camera Previews/Preview0").GetComponent<Camera>());
@@ -80,17 +80,17 @@ public class GameplayTests : PlayTest
     }
 
     [Fact]
-    public void J10_StickMovesAndTurnsTheSnakeAndTheCameraFollows()
+    public void StickMovesAndTurnsTheSnakeAndTheCameraFollows()
     {
         StartCareerLevel(0);
         SmoothFollow follow = Obj("Main Camera").GetComponent<SmoothFollow>();
         Run("stick 0 1", "frames 60");
         Assert.Equal(15, Pos("#Player").z, 1);
         Run("stick 1 1", "frames 60");
-        Assert.Equal(45, P.transform.eulerAngles.y, 1);
+        Assert.Equal(45, Snake.transform.eulerAngles.y, 1);
         Assert.InRange(follow.myDistance, 24.4f, 24.5f);
         Run("stick 0 0", "frames 240");
-        Assert.True(B("#Player", "Idle"));
+        Assert.True(AnimatorBool("#Player", "Idle"));
         Assert.InRange(follow.myDistance, 28f, 28.1f);
         Assert.Equal(SmoothFollow.distance, Vector3.Distance(Pos("Main Camera"), Pos("EmptyBody")), 2);
         Run("click \"Main Camera\" SetCameraAngle");
@@ -98,13 +98,13 @@ public class GameplayTests : PlayTest
     }
 
     [Fact]
-    public void J11_AttackOnRunningHumansHitsCarriesThrowsAndBleeds()
+    public void AttackOnRunningHumansHitsCarriesThrowsAndBleeds()
     {
         StartCareerLevel(1);
         Run("click #Player MeleeAttack", "click #Player playAttackSound", "click #Player Jump", "frames 10");
-        Assert.True(B("#Player", "RunHumanAttack"));
+        Assert.True(AnimatorBool("#Player", "RunHumanAttack"));
         Assert.True(Saw("sound: GamePlayEffects attackSound"));
-        Assert.True(P.GetComponent<BoxCollider>().center.y > 0.6f);
+        Assert.True(Snake.GetComponent<BoxCollider>().center.y > 0.6f);
         Run("click #Player reduceHealth", "frames 1");
         Assert.Equal(2, Object.FindObjectsOfType<DestroyPaticles>().Count(d => d.name == "ClawEffect(Clone)"));
         Assert.Equal(0.5, Fill("EnemyHealthBar"), 2);
@@ -119,11 +119,11 @@ public class GameplayTests : PlayTest
         Menus(1, true);
         Run("frames 60", "click #Player MeleeAttack", "frames 300");
         Assert.False(Saw("exception:") || Saw("error:"));
-        Assert.False(P.GetComponent<PlayerController>().isAttack);
+        Assert.False(Snake.GetComponent<PlayerController>().isAttack);
     }
 
     [Fact]
-    public void J12_KilledTargetsDieByTagCountDownTheMissionAndAreCleared()
+    public void KilledTargetsDieByTagCountDownTheMissionAndAreCleared()
     {
         StartCareerLevel(3);
         Run("click #Player MeleeAttack", "click #Player reduceHealth", "frames 1");
@@ -145,7 +145,7 @@ public class GameplayTests : PlayTest
     }
 
     [Fact]
-    public void J13_GunshotsAndAnimalBitesKillThePlayerAndTheLevelFails()
+    public void GunshotsAndAnimalBitesKillThePlayerAndTheLevelFails()
     {
         StartCareerLevel(0);
         Run("click Population/Hunter PlayGunShotEffect", "frames 40");
@@ -156,7 +156,7 @@ public class GameplayTests : PlayTest
         Assert.Equal(0.85, Fill("PlayerHealthBar"), 3);
         Run("frames 900");
         Assert.Equal((0f, true, GameManager.GameState.GAMEPLAY), (Fill("PlayerHealthBar"), Variables.isDead, State));
-        Assert.True(B("#Player", "Death"));
+        Assert.True(AnimatorBool("#Player", "Death"));
         Run("frames 1000");
         Assert.Equal(GameManager.GameState.LEVELFAIL, State);
         Assert.NotNull(Obj("#LevelFail"));
@@ -176,8 +176,8 @@ public class GameplayTests : PlayTest
         StartCareerLevel(level);
         if (level == 0) Near(Obj("Population/RunningHuman"));
         Run("click #Player MeleeAttack");
-        if (attack == "Bite") time = B("#Player", "BiteHigh") ? 1.2 : B("#Player", "BiteLow") ? 0.7 : -1;
-        else Assert.True(B("#Player", attack));
+        if (attack == "Bite") time = AnimatorBool("#Player", "BiteHigh") ? 1.2 : AnimatorBool("#Player", "BiteLow") ? 0.7 : -1;
+        else Assert.True(AnimatorBool("#Player", attack));
         Run("stick 0 1", $"frames {(int)(time * 60) - 6}");
         Assert.Equal(0, Pos("#Player").z, 3);
         Run("frames 12");
@@ -234,19 +234,19 @@ public class GameplayTests : PlayTest
     {
         StartCareerLevel(0);
         Run("touch #Player Land");
-        Assert.False(B("#Player", "Walk"));
+        Assert.False(AnimatorBool("#Player", "Walk"));
         Run("stick 0 1", "touch #Player Land");
-        Assert.True(B("#Player", "Walk"));
+        Assert.True(AnimatorBool("#Player", "Walk"));
         Assert.True(Saw("sound: RunSound runSound"));
         Run("touch #Player Water", "frames 1");
-        Assert.Equal((true, false), (B("#Player", "Swim"), B("#Player", "Walk")));
+        Assert.Equal((true, false), (AnimatorBool("#Player", "Swim"), AnimatorBool("#Player", "Walk")));
         Assert.True(Saw("sound: RunSound swimSound"));
         Assert.True(Obj("Water Fountain Mod").activeSelf);
         Run("stick 0 0", "frames 1");
-        Assert.False(P.transform.Find("Water Fountain Mod").gameObject.activeSelf);
+        Assert.False(Snake.transform.Find("Water Fountain Mod").gameObject.activeSelf);
         Run("touch #Player Water1");
         Assert.False(Obj("Water1").GetComponent<MeshCollider>().enabled);
         Run("stick 0 1", "touch #Player Land", "frames 1");
-        Assert.Equal((true, false), (B("#Player", "Walk"), P.transform.Find("Water Fountain Mod").gameObject.activeSelf));
+        Assert.Equal((true, false), (AnimatorBool("#Player", "Walk"), Snake.transform.Find("Water Fountain Mod").gameObject.activeSelf));
     }
 }

@@ -3,7 +3,7 @@ using Xunit;
 using GS = GameManager.GameState;
 using LT = Constants.LevelType;
 
-/// <summary>J14-J17: level end, the level-complete and level-failed menus, the pause dialog; then their rules.</summary>
+/// <summary>Level end, the level-complete and level-failed menus, the pause dialog; then their rules.</summary>
 public class LevelEndTests : HostTest
 {
     static void Level(int level, int unlocked = 1, int coins = 0, bool rated = false)
@@ -25,7 +25,7 @@ public class LevelEndTests : HostTest
     }
 
     [Fact]
-    public void J14_LevelCompleteActsOnceThenShowsTheMenu()
+    public void LevelCompleteActsOnceThenShowsTheMenu()
     {
         Level(0);
         Run("click #MainCamera LevelComplete", "click #MainCamera LevelComplete", "click #MainCamera LevelFail");
@@ -41,7 +41,7 @@ public class LevelEndTests : HostTest
     }
 
     [Fact]
-    public void J15_LevelCompleteMenuUnlocksThenCloseNextRetryHome()
+    public void LevelCompleteMenuUnlocksThenCloseNextRetryHome()
     {
         Level(0, rated: true);
         End("LevelComplete");
@@ -67,7 +67,7 @@ public class LevelEndTests : HostTest
     }
 
     [Fact]
-    public void J16_LevelFailMenuCloseRetryHome()
+    public void LevelFailMenuCloseRetryHome()
     {
         Level(0);
         End("LevelFail");
@@ -88,7 +88,7 @@ public class LevelEndTests : HostTest
     }
 
     [Fact]
-    public void J17_PauseDialogResumeCancelRestartHome()
+    public void PauseDialogResumeCancelRestartHome()
     {
         Level(0);
         Run("click Manager pauseGame", "frames 1");

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 using GS = GameManager.GameState;
 
-/// <summary>J1-J7: the menus of MenuScene, then the rules and error paths they rest on.</summary>
+/// <summary>The menus of MenuScene, then the rules and error paths they rest on.</summary>
 public class MenuTests : HostTest
 {
     const string Play = "click btn_PlayMM BtnOnClick", Mode = "click btn_Play onBtnClick btn_Play";
@@ -20,7 +20,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J1_StartShowsMainMenuWithMusicTrackerAndNoRunClip()
+    public void StartShowsMainMenuWithMusicTrackerAndNoRunClip()
     {
         Run("frames 1");
         Assert.Equal(GS.MAINMENU, State);
@@ -32,7 +32,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J2_MainMenuButtons()
+    public void MainMenuButtons()
     {
         Run("frames 1", "click btn_Facebook BtnOnClick", "click btn_Twitter BtnOnClick", "click btn_MoreGames BtnOnClick",
             "click btn_MoreGames MoreGames", "click btn_Settings BtnOnClick", "frames 1");
@@ -47,7 +47,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J3_SkinSelectionPreviewsBackSavesAndPlayFallsBackToSkin0()
+    public void SkinSelectionPreviewsBackSavesAndPlayFallsBackToSkin0()
     {
         Selection("click #PlayerSelectionMenu onBtnClick 2", "frames 1");
         Assert.Equal(2, UserPrefs.playerID);
@@ -76,7 +76,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J3_SelectionListenerButtonsAndLockedPlayDoesNothing()
+    public void SelectionListenerButtonsAndLockedPlayDoesNothing()
     {
         Selection("click #PlayerSelectionMenu onBtnClick 1", "click btn_Play BtnOnClick", "frames 1");
         Assert.Equal(GS.VEHICLESELECTIONMENU, State);
@@ -92,7 +92,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J4_BuySkin3WithCoins()
+    public void BuySkin3WithCoins()
     {
         Saved(coins: 1200);
         Selection("click #PlayerSelectionMenu onBtnClick 3", "click BuyPopup onBtnClick btn_Yes", "frames 1");
@@ -116,7 +116,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J5_RewardedVideoCoinsSkinAndRestore()
+    public void RewardedVideoCoinsSkinAndRestore()
     {
         Selection("click btn_FreeCoins onBtnClick btn_FreeCoins", "click #PlayerSelectionMenu onBtnClick 1", "click BuyPopup onBtnClick btn_Yes",
             "click btn_Restore onBtnClick btn_Restore");
@@ -131,7 +131,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J6_ModeSelectionLockedFreeModeAskBackAndYes()
+    public void ModeSelectionLockedFreeModeAskBackAndYes()
     {
         Selection(Mode, "frames 1");
         Assert.True(Obj("img_FreeModeLock").GetComponent<Image>().enabled);
@@ -159,7 +159,7 @@ public class MenuTests : HostTest
     }
 
     [Fact]
-    public void J7_CareerStartsTheCurrentLevelWithItsMission()
+    public void CareerStartsTheCurrentLevelWithItsMission()
     {
         Saved(level: 5);
         Selection(Mode, "frames 1", "click btn_CareerMode onCareerModeBtnClick", "frames 2");

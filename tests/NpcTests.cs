@@ -1,40 +1,40 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J18–J20: creatures' AI and triggers, animator behaviours, the tutorial; and their rules.</summary>
+/// <summary>Creatures' AI and triggers, animator behaviours, the tutorial; and their rules.</summary>
 public class NpcTests : PlayTest
 {
-    static string S(params object[] v) => string.Join(" ", v);
+    static string Joined(params object[] v) => string.Join(" ", v);
     static bool Faces(string o) => Vector3.Angle(Obj(o).transform.forward, Pos("#Player") - Pos(o)) < 1;
 
     [Fact]
-    public void J18_CreaturesFleeChaseAttackAndShootByTheirTriggers()
+    public void CreaturesFleeChaseAttackAndShootByTheirTriggers()
     {
         StartCareerLevel(0);
-        Assert.Equal("8 5 5 9", S(Mem("Population/Deer", "Speed"), Mem("COW", "Speed"), Mem("Population/RunningHuman", "Speed"), Mem("Population/Crocodile", "Speed")));
-        Assert.Same(P, Mem("Population/Wolf", "Target"));
+        Assert.Equal("8 5 5 9", Joined(Mem("Population/Deer", "Speed"), Mem("COW", "Speed"), Mem("Population/RunningHuman", "Speed"), Mem("Population/Crocodile", "Speed")));
+        Assert.Same(Snake, Mem("Population/Wolf", "Target"));
         Run("enter Population/Deer/OuterTrigger #Player");
-        Assert.Equal("True True", S(B("Population/Deer", "Run"), Mem("Population/Deer", "RunAway")));
+        Assert.Equal("True True", Joined(AnimatorBool("Population/Deer", "Run"), Mem("Population/Deer", "RunAway")));
         Assert.Equal("AnimalMovingPoints", ((GameObject)Mem("Population/Deer", "Target")).tag);
         Run("exit Population/Deer/OuterTrigger #Player", "enter Population/Goat/FrontTrigger #Player", "enter Population/Buffalo MovingPoint0");
-        Assert.Equal("False False", S(B("Population/Deer", "Run"), Mem("Population/Deer", "RunAway")));
+        Assert.Equal("False False", Joined(AnimatorBool("Population/Deer", "Run"), Mem("Population/Deer", "RunAway")));
         Assert.NotNull(Mem("Population/Goat", "Target"));
         Assert.NotNull(Mem("Population/Buffalo", "Target"));
         Run("enter Population/RunningHuman MovingPoint1");
         Assert.NotNull(Mem("Population/RunningHuman", "Target"));
         Run("enter Population/RunningHuman/ActiveTrigger #Player");
-        Assert.Equal("True True", S(B("Population/RunningHuman", "Run"), Mem("Population/RunningHuman", "RunAway")));
+        Assert.Equal("True True", Joined(AnimatorBool("Population/RunningHuman", "Run"), Mem("Population/RunningHuman", "RunAway")));
         Run("enter Population/Wolf/OuterTrigger #Player", "enter Population/Wolf/InnerTrigger #Player", "stay Population/Wolf/InnerTrigger #Player", "frames 1");
-        Assert.Equal("True True True", S(Mem("Population/Wolf", "MoveTowardsPlayer"), Mem("Population/Wolf", "AttackPlayer"), B("Population/Wolf", "Attack")));
+        Assert.Equal("True True True", Joined(Mem("Population/Wolf", "MoveTowardsPlayer"), Mem("Population/Wolf", "AttackPlayer"), AnimatorBool("Population/Wolf", "Attack")));
         Assert.True(Saw("sound: GamePlayEffects wolf"));
         Assert.True(Faces("Population/Wolf"));
         Run("exit Population/Wolf/InnerTrigger #Player", "exit Population/Wolf/OuterTrigger #Player");
-        Assert.Equal("False False True", S(Mem("Population/Wolf", "AttackPlayer"), Mem("Population/Wolf", "MoveTowardsPlayer"), B("Population/Wolf", "Idle")));
+        Assert.Equal("False False True", Joined(Mem("Population/Wolf", "AttackPlayer"), Mem("Population/Wolf", "MoveTowardsPlayer"), AnimatorBool("Population/Wolf", "Idle")));
         Run("enter Population/Hunter/FireTrigger #Player", "enter AxeMan/AttackTrigger #Player", "frames 1");
-        Assert.True(B("Population/Hunter", "Fire"));
+        Assert.True(AnimatorBool("Population/Hunter", "Fire"));
         Assert.True(Faces("Population/Hunter") && Faces("AxeMan"));
         Run("exit Population/Hunter/FireTrigger #Player");
-        Assert.False(B("Population/Hunter", "Fire"));
+        Assert.False(AnimatorBool("Population/Hunter", "Fire"));
         // A wild animal whose animator and rig are left unset takes its own.
         GameObject bear = new GameObject("Bear");
         bear.AddComponent<Animator>();
@@ -50,7 +50,7 @@ public class NpcTests : PlayTest
     [InlineData("Idle", "GetHit BiteLow BiteHigh Coil RunHumanAttack")]
     [InlineData("WalkForNPC", "Run")]
     [InlineData("setRunTrue", "BiteLow BiteHigh Walk Swim GetHit")]
-    public void J19_AnimatorStatesClearTheirBools(string behaviour, string cleared)
+    public void AnimatorStatesClearTheirBools(string behaviour, string cleared)
     {
         string[] all = { "Idle", "BiteHigh", "BiteLow", "Death", "Run", "Attack", "GetHit", "Coil", "RunHumanAttack", "Walk", "Swim" };
         Run("scene Jungle", "frames 1");
@@ -61,7 +61,7 @@ public class NpcTests : PlayTest
     }
 
     [Fact]
-    public void J20_TutorialAdvancesOnStickAndAttackThenEndsSaved()
+    public void TutorialAdvancesOnStickAndAttackThenEndsSaved()
     {
         StartCareerLevel(0);
         Assert.True(Obj("Popup1").activeSelf);
@@ -129,7 +129,7 @@ public class NpcTests : PlayTest
         Obj("PlayerHealthBar").GetComponent<UnityEngine.UI.Image>().fillAmount = 0;
         Run("enter Population/Bear/InnerTrigger #Player", "stay Population/Bear/InnerTrigger #Player", "frames 200");
         Assert.Null(Mem("Population/Bear", "AttackPlayer"));
-        Assert.True(B("Population/Bear", "Idle"));
+        Assert.True(AnimatorBool("Population/Bear", "Idle"));
         Assert.False(Saw("sound: GamePlayEffects bear"));
     }
 }

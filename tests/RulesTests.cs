@@ -1,9 +1,9 @@
 using UnityEngine;
 using Xunit;
-using GS = GameServices;
-using M = GameManager.GameState;
+using GameServices;
+using GS = GameManager.GameState;
 
-/// <summary>The rules the game's added classes carry (issue 2), through the game's own code.</summary>
+/// <summary>The rules of the saved prefs, the game and menu states and billing, through the game's own code.</summary>
 public class RulesTests : HostTest
 {
     static GameManager Game => SingeltonBase<GameManager>.Instance;
@@ -33,10 +33,10 @@ public class RulesTests : HostTest
     public void ChangeStateKeepsThePreviousStateAndOpensTheStatesPopup()
     {
         Run("frames 1", "click btn_PlayMM BtnOnClick", "frames 1");
-        Assert.Equal((M.VEHICLESELECTIONMENU, M.MAINMENU), (State, Game.GetPreviousGameState()));
+        Assert.Equal((GS.VEHICLESELECTIONMENU, GS.MAINMENU), (State, Game.GetPreviousGameState()));
         Assert.Null(Obj("#Store"));
         Run("click btn_Store BtnOnClick", "frames 1");
-        Assert.Equal((M.STORE, M.VEHICLESELECTIONMENU), (State, Game.GetPreviousGameState()));
+        Assert.Equal((GS.STORE, GS.VEHICLESELECTIONMENU), (State, Game.GetPreviousGameState()));
         Assert.NotNull(Obj("#Store"));
     }
 
@@ -44,7 +44,7 @@ public class RulesTests : HostTest
     public void MenuScenesStartMenuShowsTheMenuItsStateNames()
     {
         Run("frames 1");
-        Game.ChangeState(M.VEHICLESELECTIONMENU);
+        Game.ChangeState(GS.VEHICLESELECTIONMENU);
         Run("scene MenuScene", "frames 1");
         Assert.NotNull(Obj("#PlayerSelectionMenu"));
         Run("click btn_Back BtnOnClick", "frames 1");
@@ -55,7 +55,7 @@ public class RulesTests : HostTest
     public void BillingGrantsThePackWhenPaid()
     {
         StartCareerLevel(0);
-        GS.BillingService.TestPaid = true;
+        BillingService.TestPaid = true;
         Run("click #Player SpellAttack 0", "frames 1", "click SpellMenu(Clone) onBuyClick");
         Assert.Equal((2500, 8), (UserPrefs.totalCoins, UserPrefs.totalGems));
         Assert.Equal((2500, 8), (PlayerPrefs.GetInt("totalCoins", 0), PlayerPrefs.GetInt("totalGems", 0)));

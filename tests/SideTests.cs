@@ -2,32 +2,34 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using SoundState = GameManager.SoundState;
 
-/// <summary>J21–J25: hint arrow, challenges, decorations, spells, sound; then the rules they rest on.</summary>
+/// <summary>Hint arrow, challenges, decorations, spells, sound; then the rules they rest on.</summary>
 public class SideTests : HostTest
 {
-    static T C<T>(string r) => Obj(r).GetComponent<T>();
-    static string Text(string r) => C<Text>(r).text;
-    static float Alpha(string r) => C<CanvasGroup>(r).alpha;
-    static GameObject Kid(string r, string name) => Obj(r).transform.Find(name).gameObject;
+    static T Get<T>(string r) => Obj(r).GetComponent<T>();
+    static string Text(string r) => Get<Text>(r).text;
+    static float Alpha(string r) => Get<CanvasGroup>(r).alpha;
+    static GameObject Child(string r, string name) => Obj(r).transform.Find(name).gameObject;
     static Transform Arrow => Obj("HintArrow").transform;
     static bool Aims(GameObject t) => Vector3.Angle(Arrow.forward, t.transform.position - Arrow.position) < 1;
     static void Challenge(int area, int id) => typeof(UserPrefs).GetField("currentChallenge" + (area + 1)).SetValue(null, id);
+    static string Sound(SoundState state) => "click GameManager ChangeState " + (int)state;
     static bool SawSince(int mark, string text) => EngineHost.Lines.Skip(mark).Any(l => l.Contains(text));
 
     [Fact]
-    public void J21_HintArrowAimsAtItsTargetWithSparkleAndHides()
+    public void HintArrowAimsAtItsTargetWithSparkleAndHides()
     {
         StartCareerLevel(0);
         // Area 1's first target is nowhere in the level: the arrow still shows, aiming at nothing.
         Run("click ChallengeManager startLocationChallenge 1", "click Manager EnableHintArrow", "frames 1");
-        Assert.True(C<MeshRenderer>("ArrowMesh").enabled && !Saw("exception"));
+        Assert.True(Get<MeshRenderer>("ArrowMesh").enabled && !Saw("exception"));
         Run("click ChallengeManager startLocationChallenge 0", "click Manager EnableHintArrow", "frames 1");
-        Assert.True(C<MeshRenderer>("ArrowMesh").enabled);
+        Assert.True(Get<MeshRenderer>("ArrowMesh").enabled);
         Assert.True(Aims(Obj("Pearl")));
-        Assert.True(Kid("Pearl", "Sparkle").activeSelf);
+        Assert.True(Child("Pearl", "Sparkle").activeSelf);
         Run("click Manager HideArrow", "click btn_Hint HidePanel");
-        Assert.False(C<MeshRenderer>("ArrowMesh").enabled);
+        Assert.False(Get<MeshRenderer>("ArrowMesh").enabled);
         Assert.False(Variables.hintActive);
         Assert.Equal(0, Alpha("btn_Hint"));
         Run("click btn_Hint ShowPanel");
@@ -58,7 +60,7 @@ public class SideTests : HostTest
     }
 
     [Fact]
-    public void J22_ChallengeYesCountsDownStartsTheAreaChallengeAndQuestCompleteResumes()
+    public void ChallengeYesCountsDownStartsTheAreaChallengeAndQuestCompleteResumes()
     {
         StartCareerLevel(0);
         Challenge(5, 2);
@@ -122,20 +124,20 @@ public class SideTests : HostTest
     }
 
     [Fact]
-    public void J23_TouchedDecorationGoesHomeWithPopupSoundAndIsSaved()
+    public void TouchedDecorationGoesHomeWithPopupSoundAndIsSaved()
     {
         StartCareerLevel(0);
         Run("enter Mirror #Player", "enter MermaidBed #Player", "frames 1");
         Assert.Equal(Obj("MirrorHome").transform.position, Obj("Mirror").transform.position);
         Assert.NotNull(Obj("DecorateHomePopup(Clone)"));
         Assert.True(Saw("sound: GamePlayEffects decorationProp"));
-        Assert.False(Kid("Mirror", "Sparkle").activeSelf);
+        Assert.False(Child("Mirror", "Sparkle").activeSelf);
         Assert.False(Obj("MirrorSilhoutte").activeSelf);
-        Assert.False(C<DecorationController>("Mirror").enabled);
+        Assert.False(Get<DecorationController>("Mirror").enabled);
         Assert.Contains("\"Mirror\":true", PlayerPrefs.GetString("decorationProps"));
-        Assert.False(C<BedController>("MermaidBed").enabled);
+        Assert.False(Get<BedController>("MermaidBed").enabled);
         Run("frames 190");
-        Assert.True(C<BedController>("MermaidBed").enabled);
+        Assert.True(Get<BedController>("MermaidBed").enabled);
     }
 
     [Fact]
@@ -150,16 +152,16 @@ public class SideTests : HostTest
         StartCareerLevel(0);
         Assert.Equal(Obj("MirrorHome").transform.position, Obj("Mirror").transform.position);
         Assert.NotEqual(Obj("pianoHome").transform.position, Obj("piano").transform.position);
-        Assert.False(Kid("Mirror", "Sparkle").activeSelf);
+        Assert.False(Child("Mirror", "Sparkle").activeSelf);
         Assert.False(Obj("MermaidBedSilhoutte").activeSelf);
         Assert.True(Obj("PianoSilhoutte").activeSelf);
-        Assert.True(C<BedController>("MermaidBed").enabled);
+        Assert.True(Get<BedController>("MermaidBed").enabled);
         Run("enter Mirror #Player", "frames 1");
         Assert.Null(Obj("DecorateHomePopup(Clone)"));
     }
 
     [Fact]
-    public void J24_FireSpellIsHeldThenFliesAndHurtsTheEnemy()
+    public void FireSpellIsHeldThenFliesAndHurtsTheEnemy()
     {
         UserPrefs.fireSpellCounter = 1;
         StartCareerLevel(0);
@@ -171,7 +173,7 @@ public class SideTests : HostTest
         Assert.Null(ball.parent);
         Assert.Equal(15, ball.position.z, 1);
         Run("enter FireBall(Clone) Population/Poacher", "frames 1");
-        Assert.Equal(8, C<NPCEnemy>("Population/Poacher").getCurrentHealth());
+        Assert.Equal(8, Get<NPCEnemy>("Population/Poacher").getCurrentHealth());
         Assert.NotNull(Obj("FireBallExplosion(Clone)"));
         Assert.Null(Obj("FireBall(Clone)"));
         // No thunder charge: the refill menu opens for thunder, and nothing is cast.
@@ -199,7 +201,7 @@ public class SideTests : HostTest
             Assert.Equal(12.5f, ball.position.z, 1);
         }
         Run("enter " + ball.name + " Population/Poacher", "frames 1");
-        Assert.Equal(10 - damage, C<NPCEnemy>("Population/Poacher").getCurrentHealth());
+        Assert.Equal(10 - damage, Get<NPCEnemy>("Population/Poacher").getCurrentHealth());
     }
 
     [Theory]
@@ -229,21 +231,21 @@ public class SideTests : HostTest
     }
 
     [Fact]
-    public void J25_SoundManagerPlaysMusicClicksLoopsAndCreatureSounds()
+    public void SoundManagerPlaysMusicClicksLoopsAndCreatureSounds()
     {
         Run("frames 1");
-        Assert.Equal("menuBGSound", C<AudioSource>("SoundManager").clip.name);
-        Assert.True(C<AudioSource>("SoundManager").isPlaying);
-        Run("click SoundManager setGameLevelSounds 22");
-        Assert.Equal("gamePlayBGSound", C<AudioSource>("SoundManager").clip.name);
+        Assert.Equal("menuBGSound", Get<AudioSource>("SoundManager").clip.name);
+        Assert.True(Get<AudioSource>("SoundManager").isPlaying);
+        Run("click SoundManager setGameLevelSounds " + (int)SoundState.GAMEPLAYSOUND);
+        Assert.Equal("gamePlayBGSound", Get<AudioSource>("SoundManager").clip.name);
         StartCareerLevel(0);
         Run("click Manager pauseGame", "frames 1");
-        Assert.True(C<AudioSource>("SoundManager").mute);
-        Assert.False(C<AudioSource>("SoundManager/GamePlayEffects").mute);
+        Assert.True(Get<AudioSource>("SoundManager").mute);
+        Assert.False(Get<AudioSource>("SoundManager/GamePlayEffects").mute);
         Run("click btn_Resume BtnOnClick", "frames 1");
         Assert.True(Saw("sound: GamePlayEffects buttonClickSound"));
-        Assert.False(C<AudioSource>("SoundManager").mute);
-        Run("click GameManager ChangeState 12", "frames 1", "touch #Player Land", "click SoundManager playRunSound", "touch #Player Water", "enter Population/Wolf/InnerTrigger #Player",
+        Assert.False(Get<AudioSource>("SoundManager").mute);
+        Run(Sound(SoundState.SCREAMSOUND), "frames 1", "touch #Player Land", "click SoundManager playRunSound", "touch #Player Water", "enter Population/Wolf/InnerTrigger #Player",
             "click SoundManager playHumanSound 2", "click SoundManager playCatSound 1", "click SoundManager playCollectibleSound 3", "frames 660");
         Assert.Single(EngineHost.Lines, "sound: RunSound runSound");
         foreach (string s in new[] { "RunSound swimSound", "GamePlayEffects wolf", "GamePlayEffects girl", "GamePlayEffects eat", "GamePlayEffects gem", "HealthSound health" })
@@ -253,20 +255,20 @@ public class SideTests : HostTest
     [Fact]
     public void SoundStatesMuteUnmuteRainAndScream()
     {
-        Run("frames 1", "click GameManager ChangeState 2");
-        Assert.True(C<AudioSource>("SoundManager/GamePlayEffects").mute);
-        Assert.False(C<AudioSource>("SoundManager").mute);
-        Run("click GameManager ChangeState 4");
-        Assert.True(C<AudioSource>("SoundManager").mute);
-        Run("click GameManager ChangeState 5");
-        Assert.False(C<AudioSource>("SoundManager").mute);
-        Assert.False(C<AudioSource>("SoundManager/RunSound").mute);
-        Run("click GameManager ChangeState 16", "click GameManager ChangeState 12", "click GameManager ChangeState 12");
-        Assert.True(C<AudioSource>("SoundManager/RainThunder").isPlaying);
-        Assert.Equal(0.3f, C<AudioSource>("SoundManager").volume);
+        Run("frames 1", Sound(SoundState.MUTESOUND));
+        Assert.True(Get<AudioSource>("SoundManager/GamePlayEffects").mute);
+        Assert.False(Get<AudioSource>("SoundManager").mute);
+        Run(Sound(SoundState.MUTEMUSIC));
+        Assert.True(Get<AudioSource>("SoundManager").mute);
+        Run(Sound(SoundState.UNMUTEMUSIC));
+        Assert.False(Get<AudioSource>("SoundManager").mute);
+        Assert.False(Get<AudioSource>("SoundManager/RunSound").mute);
+        Run(Sound(SoundState.RAINSOUND), Sound(SoundState.SCREAMSOUND), Sound(SoundState.SCREAMSOUND));
+        Assert.True(Get<AudioSource>("SoundManager/RainThunder").isPlaying);
+        Assert.Equal(0.3f, Get<AudioSource>("SoundManager").volume);
         Assert.Single(EngineHost.Lines, "sound: GamePlayEffects screamSound");
         int mark = EngineHost.Lines.Count;
-        Run("click GameManager ChangeState 22");
+        Run(Sound(SoundState.GAMEPLAYSOUND));
         Assert.Equal(mark, EngineHost.Lines.Count);
         Run("click SoundManager stopRunSound", "click SoundManager playRunSound", "click SoundManager playRunSound");
         Assert.Single(EngineHost.Lines, "sound: RunSound runSound");
@@ -282,7 +284,7 @@ public class SideTests : HostTest
         Host.Start();
         Run("frames 1");
         foreach (string s in new[] { "SoundManager", "SoundManager/GamePlayEffects", "SoundManager/BackgroundSound", "SoundManager/RunSound", "SoundManager/HealthSound" })
-            Assert.True(C<AudioSource>(s).mute, s);
-        Assert.False(C<AudioSource>("SoundManager/RainThunder").mute);
+            Assert.True(Get<AudioSource>(s).mute, s);
+        Assert.False(Get<AudioSource>("SoundManager/RainThunder").mute);
     }
 }

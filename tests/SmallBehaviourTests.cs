@@ -3,10 +3,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J26: each small behaviour, in the scene of the host that holds it.</summary>
+/// <summary>Each small behaviour, in the scene of the host that holds it.</summary>
 public class SmallBehaviourTests : HostTest
 {
-    static T C<T>(string r) => Obj(r).GetComponent<T>();
+    static T Get<T>(string r) => Obj(r).GetComponent<T>();
     static bool NoException => !EngineHost.Lines.Any(l => l.StartsWith("exception"));
     static GameObject LooseLimb => new[] { "Head", "Torso", "Legs" }.Select(Obj).SingleOrDefault(l => l != null && l.transform.parent == null);
     static void Jungle(int frames = 1) => Run("scene Jungle", "frames " + frames);
@@ -54,7 +54,7 @@ public class SmallBehaviourTests : HostTest
     public void ThunderIntensity_FlashesAfterOneSecondForHalfASecond()
     {
         Jungle(75);
-        Light sun = C<Light>("Directional Light");
+        Light sun = Get<Light>("Directional Light");
         Assert.True(sun.intensity >= 1.9f);
         Run("frames 40");
         Assert.True(sun.intensity <= 1f);
@@ -64,7 +64,7 @@ public class SmallBehaviourTests : HostTest
     public void WavesGenerator_RaisesEachVertexBySinOfTimePlusItsPhase()
     {
         Jungle(30);
-        Vector3[] v = C<MeshFilter>("Water").mesh.vertices;
+        Vector3[] v = Get<MeshFilter>("Water").mesh.vertices;
         float[] phase = { 0, 1, 1, 2 };
         for (int i = 0; i < 4; i++) Assert.Equal(10 * Mathf.Sin(Time.time + phase[i]), v[i].y, 3);
         Assert.NotEqual(0, v[0].y);
@@ -87,11 +87,11 @@ public class SmallBehaviourTests : HostTest
     public void FeedPlayerController_HeldAtZeroUntilStartFadeThenBouncesBetween0_2And0_8()
     {
         Jungle();
-        CanvasGroup group = C<CanvasGroup>("FeedPlayer");
+        CanvasGroup group = Get<CanvasGroup>("FeedPlayer");
         group.alpha = 1;
         Run("frames 1");
         Assert.Equal(0, group.alpha);
-        C<FeedPlayerController>("FeedPlayer").startFade = true;
+        Get<FeedPlayerController>("FeedPlayer").startFade = true;
         float[] a = Enumerable.Range(0, 180).Select(_ => { Run("frames 1"); return group.alpha; }).ToArray();
         Assert.InRange(a.Max(), 0.8f, 0.82f);
         Assert.InRange(a.Skip(90).Min(), 0.18f, 0.2f);
@@ -101,9 +101,9 @@ public class SmallBehaviourTests : HostTest
     public void FadeOutText_FadesOneHundredthAFrameDownToZero()
     {
         Jungle(3);
-        Assert.Equal(0.97f, C<Renderer>("FadeText").material.color.a, 4);
+        Assert.Equal(0.97f, Get<Renderer>("FadeText").material.color.a, 4);
         Run("frames 300");
-        Assert.InRange(C<Renderer>("FadeText").material.color.a, -0.01f, 0.001f);
+        Assert.InRange(Get<Renderer>("FadeText").material.color.a, -0.01f, 0.001f);
     }
 
     [Fact]
@@ -130,7 +130,7 @@ public class SmallBehaviourTests : HostTest
     public void AnimationBottom_BottomPanelEndsWhereItWasPlaced()
     {
         StartCareerLevel(0);
-        Assert.True(C<AnimationBottom>("BottomPanel").enabled);
+        Assert.True(Get<AnimationBottom>("BottomPanel").enabled);
         Assert.True(Saw("tween: BottomPanel MoveFrom"));
         Assert.Equal(Obj("HUD").transform.position, Obj("BottomPanel").transform.position);
         Assert.True(NoException);
@@ -156,7 +156,7 @@ public class SmallBehaviourTests : HostTest
     public void TempScript_EachImageGetsItsSpriteCut()
     {
         Run("frames 1");
-        Sprite Of(string r) => C<Image>(r).sprite;
+        Sprite Of(string r) => Get<Image>(r).sprite;
         Assert.Equal(("img1", 250f, 200f), (Of("img1").texture.name, Of("img1").rect.width, Of("img1").rect.height));
         Assert.Equal(("img4", 128f, 64f), (Of("img4").texture.name, Of("img4").rect.width, Of("img4").rect.height));
         Assert.Equal(("img1", 200f, 150f), (Of("img2").texture.name, Of("img2").rect.width, Of("img2").rect.height));
@@ -167,7 +167,7 @@ public class SmallBehaviourTests : HostTest
     public void ReferenceScript_GivesTheStatBarsTheirSpriteAndDestroysTheMainMenu()
     {
         Run("frames 1", "click btn_PlayMM BtnOnClick", "frames 2");
-        Assert.Equal("disable", C<Image>("WolfHealthbar_10").sprite.name);
+        Assert.Equal("disable", Get<Image>("WolfHealthbar_10").sprite.name);
         Run("click btn_Back onBtnClick btn_Back", "frames 2");
         Assert.NotNull(Obj("#MainMenu"));
         Run("click Referrer(Clone) DestroyMainMenu", "frames 1");
@@ -190,7 +190,7 @@ public class SmallBehaviourTests : HostTest
         StartCareerLevel(0);
         Run("click #Player MeleeAttack", "click #Player reduceHealth", "frames 1", "click #Player reduceHealth", "frames 40",
             "click #Player ShowBlood", "frames 700", "click #LevelComplete onNextBtnClick");
-        Assert.NotNull(C<LoadingScreen>("Loading(Clone)"));
+        Assert.NotNull(Get<LoadingScreen>("Loading(Clone)"));
         Run("frames 2");
         Assert.True(Saw("analytics: GamePlay:LevelStart1"));
         Assert.True(NoException);
