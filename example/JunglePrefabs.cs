@@ -20,10 +20,7 @@ public static class JunglePrefabs
 	{
 		EngineHost.RegisterPrefab("Player/Anaconda", Anaconda);
 		foreach (string fx in new[] { "BloodCloud", "BloodSplat", "ClawEffect", "FireBallExplosion", "ThunderBallExplosion" })
-		{
-			string name = fx;
-			EngineHost.RegisterPrefab("Effects/" + name, () => Effect(name));
-		}
+			EngineHost.RegisterPrefab("Effects/" + fx, () => Effect(fx));
 		EngineHost.RegisterPrefab("Effects/FireBall", () => Spell<FireBallController>("FireBall"));
 		EngineHost.RegisterPrefab("Effects/ThunderBall", () => Spell<ThunderBallController>("ThunderBall"));
 		EngineHost.RegisterPrefab("SteamSpray", () => Effect("SteamSpray"));
@@ -36,10 +33,7 @@ public static class JunglePrefabs
 		}
 		EngineHost.RegisterPrefab("Jungle/FreeMode", FreeModeData);
 		foreach (string kind in Kinds)
-		{
-			string k = kind;
-			EngineHost.RegisterPrefab("Jungle/" + k, () => Creature(k, null, Vector3.zero));
-		}
+			EngineHost.RegisterPrefab("Jungle/" + kind, () => Creature(kind, null, Vector3.zero));
 	}
 
 	/// <summary>The snake: controller, animation, land/water contact, and the children the scripts look up.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): Animator (parameters, no playback),
+// Part of the stand-in for the Unity engine: Animator (parameters, no playback),
 // AnimatorStateInfo and StateMachineBehaviour (entered through EngineHost.EnterState).
 using System.Collections.Generic;
 

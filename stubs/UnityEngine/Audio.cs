@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): AudioClip and AudioSource, which plays nothing but
+// Part of the stand-in for the Unity engine: AudioClip and AudioSource, which plays nothing but
 // tells the host what it plays ("sound: <object> <clip>").
 using System;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): Object (identity, Instantiate, Destroy, Find*),
+// Part of the stand-in for the Unity engine: Object (identity, Instantiate, Destroy, Find*),
 // MonoBehaviour (Invoke, coroutines), yield instructions, Time, attributes and the reflection used for messages.
 using System;
 using System.Collections;
@@ -83,8 +83,8 @@ namespace UnityEngine
                 if (ReferenceEquals(e.owner, this)) e.dead = true;
         }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine); }
-        Coroutine Start(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) { return StartRoutine(routine); }
+        Coroutine StartRoutine(IEnumerator routine)
         {
             if (routine == null || !Alive) return null;
             if (!gameObject.activeInHierarchy)
@@ -276,7 +276,7 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(src.name);
             g.tag = src.tag;
-            g.self = src.self;
+            g.selfActive = src.selfActive;
             map[src] = g;
             map[src.transform] = g.transform;
             Transform t = g.transform, s = src.transform;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): EngineHost (scene and prefab registry, frame loop,
+// Part of the stand-in for the Unity engine: EngineHost (scene and prefab registry, frame loop,
 // input events, reported lines) and Application, Resources, PlayerPrefs, Debug and Random.
 using System;
 using System.Collections;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): GameObject, Component, Behaviour, Transform
+// Part of the stand-in for the Unity engine: GameObject, Component, Behaviour, Transform
 // (a real parent/child hierarchy) and Camera.
 using System;
 using System.Collections;
@@ -10,7 +10,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
-        [NonSerialized] internal bool self = true, dontDestroy;
+        [NonSerialized] internal bool selfActive = true, dontDestroy;
         [NonSerialized] internal readonly bool isAsset;
         readonly Transform trans;
 
@@ -25,14 +25,14 @@ namespace UnityEngine
         public Transform transform { get { return trans; } }
         public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
-        public bool activeSelf { get { return self; } }
-        public bool activeInHierarchy { get { return self && (trans.parentRef == null || trans.parentRef.gameObject.activeInHierarchy); } }
+        public bool activeSelf { get { return selfActive; } }
+        public bool activeInHierarchy { get { return selfActive && (trans.parentRef == null || trans.parentRef.gameObject.activeInHierarchy); } }
         public bool CompareTag(string tag) { return this.tag == tag; }
 
         public void SetActive(bool value)
         {
-            if (self == value) return;
-            self = value;
+            if (selfActive == value) return;
+            selfActive = value;
             Refresh();
         }
 

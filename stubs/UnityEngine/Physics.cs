@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (part of the engine stand-in): Physics.OverlapSphere, Collider, CharacterController
+// Part of the stand-in for the Unity engine: Physics.OverlapSphere, Collider, CharacterController
 // and the hit/collision data the host's input events carry.
 using System.Collections.Generic;
 
