@@ -17,7 +17,7 @@ public class Player : MonoBehaviour
     // Components of the player gameobject
     protected CharacterController controller;                   // player's controller
     protected GameObject playerObject;                          // player's gameobject reference, not in use
-    protected Transform playerTransform;                        // player's transform, not in use
+    protected Transform playerTransform;                        // player's transform
     protected Rigidbody playerRigidbody;                        // player's rigidbody component
     protected PlayerAnimation playerAnimation;                  // player's animation component reference
     protected PlayerHealth playerHealth;                        // player's health component reference
